@@ -1,0 +1,20 @@
+using GallaTix.Model;
+using GallaTix.Views;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using ZXing.Mobile;
+
+namespace GallaTix
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public class Quotes
+    {
+        public string QuotationCode { get; set; }
+        public string HDCode { get; set; }
+        public string Status { get; set; }
+        public string Contract { get; set; }
+        public string QuoteFor { get; set; }
+        public string QuoteDate { get; set; }
+        public int QuoteID { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace GallaTix.Model
+{
+    public class CategoryHdCode
+    {
+        public CategoryHdCodeClass1[] Property1 { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+namespace GallaTix.Model
+{
+    public class LocationDetailsRoot
+    {
+        public LocationDetails[] Property1 { get; set; }
+    }
+
+    public class LocationDetails
+    {
+        public int RoomId { get; set; }
+        public string FloorName { get; set; }
+        public string RoomCode { get; set; }
+        public string RoomName { get; set; }
+        public string RoomDescription { get; set; }
+    }
+}

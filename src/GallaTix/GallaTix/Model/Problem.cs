@@ -1,0 +1,7 @@
+namespace GallaTix.Model
+{
+    public class Problem
+    {
+        public ProblemClass1[] Property1 { get; set; }
+    }
+}

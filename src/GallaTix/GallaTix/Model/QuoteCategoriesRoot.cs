@@ -1,0 +1,7 @@
+namespace GallaTix.Model
+{
+    public class QuoteCategoriesRoot
+    {
+        public QuoteCategories[] Property1 { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace GallaTix.Model
+{
+    public class store
+    {
+        public storeClass1[] Property1 { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace GallaTix.Model
+{
+   public class ForgotDetails
+    {
+        public string ForgetPassWordEmail { get; set; }
+    }
+}

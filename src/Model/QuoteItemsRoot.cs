@@ -1,0 +1,7 @@
+namespace GallaTix.Model
+{
+    public class QuoteItemsRoot
+    {
+        public QuoteItems[] Property1 { get; set; }
+    }
+}

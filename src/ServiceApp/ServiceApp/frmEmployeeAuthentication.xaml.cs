@@ -1,0 +1,57 @@
+using System;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using GallaTix.Model;
+using GallaTix.Services;
+namespace GallaTix
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class frmEmployeeAuthentication : ContentPage
+    {
+        SPResouce[] colSPResouce;
+        PushService pushService = new PushService();
+        public frmEmployeeAuthentication()
+        {
+            InitializeComponent();
+        }
+        private async void Login_Clicked(object sender, EventArgs e)
+        {
+            try
+            {
+                if (entryStaffId.Text == null || entryStaffId.Text.ToString().Equals(""))
+                {
+                    await DisplayAlert(General.Common.sApplicationName, "Please enter Staff ID.", "OK");
+                    entryStaffId.Focus();
+                    return;
+                }
+                if (dateofEmployee.Date.ToString().Equals(""))
+                {
+                    await DisplayAlert(General.Common.sApplicationName, "Please enter DOB.", "OK");
+                    dateofEmployee.Focus();
+                    return;
+                }
+                SPResouce colResouce = new SPResouce();
+                colResouce.EmployeeCode = entryStaffId.Text;
+                colResouce.EmployeeDOB = dateofEmployee.Date;
+                await Navigation.PushModalAsync(new frmBusy());
+                var colLogin = await pushService.getLogin(colResouce);
+                if (colLogin.Message == "Success")
+                {
+                    Application.Current.MainPage =new frmUserType();
+                }
+                else
+                {
+                    await DisplayAlert(General.Common.sApplicationName, "Please Check StaffID and DOB", "OK");
+                    Application.Current.MainPage = new frmEmployeeAuthentication();
+                }
+            }
+            catch (Exception)
+            {
+            }
+        }
+        private void Back_Clicked(object sender, EventArgs e)
+        {
+            Application.Current.MainPage = new frmUserTypeOption();
+        }
+    }
+}
