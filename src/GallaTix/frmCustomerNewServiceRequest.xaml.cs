@@ -7,13 +7,11 @@ using Xamarin.Forms.Xaml;
 using GallaTix.Services;
 using GallaTix.Model;
 using GallaTix.General;
-using GallaTix.Dependencies;
 using ZXing.Mobile;
 
 using System.IO;
 using Convert = System.Convert;
 using Plugin.Media;
-using Xamarin.Forms.Internals;
 using System.Threading.Tasks;
 using Plugin.Media.Abstractions;
 using ZXing.Common;

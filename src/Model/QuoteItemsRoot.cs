@@ -4,4 +4,8 @@ namespace GallaTix.Model
     {
         public QuoteItems[] Property1 { get; set; }
     }
+
+    public class QuoteItems
+    {
+    }
 }

@@ -1,5 +1,4 @@
 using GallaTix.General;
-using GallaTix.Loading;
 using GallaTix.Model;
 using GallaTix.Services;
 using System;
@@ -8,7 +7,6 @@ using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using ZXing;
-using ZXing.Net.Mobile.Forms;
 using static GallaTix.General.Common;
 namespace GallaTix
 {

@@ -1,7 +1,6 @@
 using GallaTix.General;
 using GallaTix.Model;
 using GallaTix.Services;
-using GallaTix.Views;
 using System;
 using System.Linq;
 using Xamarin.Forms;

@@ -1,5 +1,4 @@
 using GallaTix.Model;
-using GallaTix.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using ZXing.Mobile;

@@ -16,4 +16,8 @@ namespace GallaTix.Model
         public int CompletionTime { get; set; }
         public int AssignTime { get; set; }
     }
+
+    public class R_TaskPriorities : AllPriorities
+    {
+    }
 }

@@ -26,18 +26,4 @@ namespace GallaTix.Model
         public string ModifiedDate { get; set; }
         public string MobileStatus { get; set; }
     }
-
-    public class R_Requestmeetinginvitee
-    {
-        public int? ReqMeatingInviteeID { get; set; }
-        public int ReqMeatingID { get; set; }
-        public string ReqMeetingInviteeCode { get; set; }
-
-        public int InviteeID { get; set; }
-        public int CreatedBy { get; set; }
-        public string CreatedDate { get; set; }
-        public string ModifiedBy { get; set; }
-        public string ModifiedDate { get; set; }
-        public string MobileStatus { get; set; }
-    }
 }

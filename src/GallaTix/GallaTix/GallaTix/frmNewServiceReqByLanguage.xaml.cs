@@ -2,7 +2,6 @@ using GallaTix.General;
 using GallaTix.Model;
 using GallaTix.Resouce;
 using GallaTix.Services;
-using Plugin.Connectivity;
 using Plugin.Media;
 using Plugin.SecureStorage;
 using System;

@@ -1,7 +1,6 @@
 #region LIBRARIES
 using GallaTix.Model;
 using Newtonsoft.Json;
-using Plugin.Connectivity;
 using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;

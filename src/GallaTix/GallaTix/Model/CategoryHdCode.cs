@@ -4,4 +4,8 @@ namespace GallaTix.Model
     {
         public CategoryHdCodeClass1[] Property1 { get; set; }
     }
+
+    public class CategoryHdCodeClass1
+    {
+    }
 }

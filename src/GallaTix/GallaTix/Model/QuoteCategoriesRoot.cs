@@ -4,4 +4,8 @@ namespace GallaTix.Model
     {
         public QuoteCategories[] Property1 { get; set; }
     }
+
+    public class QuoteCategories
+    {
+    }
 }

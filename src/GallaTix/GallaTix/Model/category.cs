@@ -4,4 +4,11 @@ namespace GallaTix.Model
     {
         public categoryClass1[] Property1 { get; set; }
     }
+
+    public class categoryClass1
+    {
+        public int CategoryId { get; set; }
+        public string Code { get; set; }
+        public string Name { get; set; }
+    }
 }

@@ -4,4 +4,8 @@ namespace GallaTix.Model
     {
         public storeClass1[] Property1 { get; set; }
     }
+
+    public class storeClass1
+    {
+    }
 }

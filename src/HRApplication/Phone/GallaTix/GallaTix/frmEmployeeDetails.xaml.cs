@@ -5,7 +5,6 @@ using System.Net.Http;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using Plugin.Connectivity;
 
 using GallaTix.General;
 

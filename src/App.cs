@@ -1,0 +1,12 @@
+using Xamarin.Forms;
+
+namespace GallaTix
+{
+    public class App : Application
+    {
+        public App()
+        {
+            MainPage = new frmUserTypeOption();
+        }
+    }
+}

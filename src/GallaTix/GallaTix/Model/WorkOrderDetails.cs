@@ -1,0 +1,6 @@
+namespace GallaTix.Model
+{
+    public class WorkOrderDetails
+    {
+    }
+}
