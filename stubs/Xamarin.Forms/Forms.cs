@@ -120,12 +120,7 @@ namespace Xamarin.Forms
         }
     }
 
-    public class DateChangedEventArgs : EventArgs
-    {
-        public DateChangedEventArgs(DateTime oldDate, DateTime newDate) { OldDate = oldDate; NewDate = newDate; }
-        public DateTime OldDate { get; }
-        public DateTime NewDate { get; }
-    }
+    public class DateChangedEventArgs : EventArgs { }
 
     public class DatePicker : View
     {
@@ -139,7 +134,7 @@ namespace Xamarin.Forms
                 var dOld = dDate;
                 dDate = value.Date;
                 if (dOld != dDate)
-                    DateSelected?.Invoke(this, new DateChangedEventArgs(dOld, dDate));
+                    DateSelected?.Invoke(this, new DateChangedEventArgs());
             }
         }
     }
@@ -163,9 +158,8 @@ namespace Xamarin.Forms
 
     public abstract class ImageSource
     {
-        public static ImageSource FromFile(string file) => new FileImageSource { File = file };
         public static ImageSource FromStream(Func<Stream> stream) => new StreamImageSource { Stream = stream };
-        public static implicit operator ImageSource(string file) => FromFile(file);
+        public static implicit operator ImageSource(string file) => new FileImageSource { File = file };
     }
 
     public class FileImageSource : ImageSource
@@ -183,12 +177,7 @@ namespace Xamarin.Forms
         public ImageSource Source { get; set; }
     }
 
-    public class ItemTappedEventArgs : EventArgs
-    {
-        public ItemTappedEventArgs(object group, object item) { Group = group; Item = item; }
-        public object Group { get; }
-        public object Item { get; }
-    }
+    public class ItemTappedEventArgs : EventArgs { }
 
     public class ListView : View
     {
@@ -198,7 +187,7 @@ namespace Xamarin.Forms
         public void Tap(object item)
         {
             SelectedItem = item;
-            ItemTapped?.Invoke(this, new ItemTappedEventArgs(null, item));
+            ItemTapped?.Invoke(this, new ItemTappedEventArgs());
         }
     }
 

@@ -45,7 +45,7 @@ namespace GallaTix.Tests
         }
 
         [Fact]
-        public async Task Login_alerts_an_empty_field_and_shows_the_servers_answer_to_a_wrong_password()
+        public async Task Login_alerts_an_empty_field_a_wrong_password_and_an_unreachable_server()
         {
             var oLogin = await OpenLogin();
             await Click(oLogin, "Login");
@@ -60,6 +60,11 @@ namespace GallaTix.Tests
             await Alert("Invalid user name or password.");
             Assert.Same(oLogin, await Until(() => Shown, p => true));
             Assert.Empty(oLogin.Navigation.ModalStack);
+
+            Common.gZENNETRA_URl = "http://127.0.0.1:1/";
+            await Enter(oLogin, "entryPassword", "harbor1");
+            await Click(oLogin, "Login");
+            await Alert("Something went wrong,try again");
         }
 
         [Fact]
