@@ -116,6 +116,11 @@ namespace GallaTix
                 sixtydayscount.Text = iCompletedsixty.ToString("D");
                 await Navigation.PopModalAsync();
             }
+            else
+            {
+                await Navigation.PopModalAsync();
+                await DisplayAlert(Common.sApplicationName, "Something went wrong.", "Ok");
+            }
         }
         
 

@@ -56,7 +56,7 @@ namespace GallaTix
             var oPullService = new PullService();
             var colContractDetails = await oPullService.getContractDetailsInPageLoad(Common.UserId);            
             colHdLogs = await oPullService.getHdLogs();
-            colHdLogs = colHdLogs.OrderByDescending(d => d.CompletedDate).ToArray();
+            colHdLogs = colHdLogs?.OrderByDescending(d => d.CompletedDate).ToArray();
             if(colHdLogs!=null)
             {
                 foreach (var hdlogs in colHdLogs)

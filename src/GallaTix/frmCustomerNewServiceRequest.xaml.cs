@@ -241,7 +241,7 @@ namespace GallaTix
                     if (colContractDetails.Length == 1)
                     {
                         pickerContract.Items.Add(Contract.ContractCode);
-                        pickerContract.SelectedIndex = 1;
+                        pickerContract.SelectedIndex = 0;
                         var colBuildingsvalues = new ContractAndUserValues();
                         colBuildingsvalues.ContractCreationId = ContractCreationId;
                         colBuildingsvalues.UserID = Convert.ToInt32(Common.UserId);

@@ -130,7 +130,7 @@ namespace GallaTix
                 }
                 else
                 {
-                    await DisplayAlert(Common.sApplicationName, "Escalation sent successfully, Thank you.", "OK");
+                    await DisplayAlert(Common.sApplicationName, oSaveSucess.Message, "OK");
                     await Navigation.PopAsync();
                 }
 

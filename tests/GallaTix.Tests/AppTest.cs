@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using GallaTix.General;
 using GallaTix.Server;
 using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Http;
 using Xamarin.Forms;
 using Xunit;
 
@@ -21,10 +22,14 @@ namespace GallaTix.Tests
         static readonly StringWriter Log = new StringWriter();
         static readonly TextWriter Output = TextWriter.Synchronized(Log);
         static int iRead;
-        WebApplication oServer;
+        WebApplication oServer, oFailing;
         protected App oApp;
 
-        static AppTest() => Console.SetOut(Output);
+        static AppTest()
+        {
+            Console.SetOut(Output);
+            Console.SetError(Output);
+        }
 
         public async Task InitializeAsync()
         {
@@ -39,7 +44,28 @@ namespace GallaTix.Tests
             oApp = await Device.InvokeOnMainThreadAsync(() => new App());
         }
 
-        public async Task DisposeAsync() => await oServer.DisposeAsync();
+        public async Task DisposeAsync()
+        {
+            await oServer.DisposeAsync();
+            if (oFailing != null)
+                await oFailing.DisposeAsync();
+        }
+
+        // Points the app at a back end that answers every call with the same body, as a failing server does.
+        protected async Task Answering(string body)
+        {
+            oFailing = WebApplication.Create(new[] { "--urls", "http://127.0.0.1:0", "--Logging:LogLevel:Default", "Warning" });
+            oFailing.Run(context => context.Response.WriteAsync(body));
+            await oFailing.StartAsync();
+            Common.gZENNETRA_URl = oFailing.Urls.First() + "/";
+        }
+
+        // Whether page code let an exception escape (a phone would close the app) once the main thread settles.
+        protected static async Task<bool> Crashed()
+        {
+            await Task.Delay(1000);
+            return Printed("Unhandled exception on the main thread");
+        }
 
         protected Page Shown => oApp.MainPage is NavigationPage oNavigation ? oNavigation.CurrentPage : oApp.MainPage;
 

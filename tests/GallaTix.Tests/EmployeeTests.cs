@@ -1,5 +1,6 @@
 using System;
 using System.Threading.Tasks;
+using GallaTix.General;
 using Xamarin.Forms;
 using Xunit;
 
@@ -41,6 +42,13 @@ namespace GallaTix.Tests
 
             await Enter(oAgain, "entryStaffId", "E1001");
             await Do(() => oAgain.FindByName<DatePicker>("dateofEmployee").Date = new DateTime(1990, 4, 12));
+            string sBackEnd = Common.gZENNETRA_URl;
+            await Answering("");
+            await Click(oAgain, "Login");
+            await Alert("Something went wrong,try again");
+            Assert.Empty(oAgain.Navigation.ModalStack);
+
+            Common.gZENNETRA_URl = sBackEnd;
             await Click(oAgain, "Login");
             await PageShown<frmUserType>();
         }
@@ -53,6 +61,15 @@ namespace GallaTix.Tests
             Assert.Equal("పేరు", await Text(oRequest, "labelEmpName"));
             Assert.Equal("ప్రాధాన్యత", await Text(oRequest, "labelPriority"));
             Assert.Equal(LayoutOptions.Fill, oRequest.FindByName<Label>("labelEmpName").HorizontalOptions);
+
+            await Click(oRequest, "Back");
+            var oUserType = await PageShown<frmUserType>();
+            Common.gZENNETRA_URl = "http://127.0.0.1:1/";
+            await Choose(oUserType, "pickerLanguage", "Telugu");
+            await Click(oUserType, "Submit");
+            var oOffline = await Until(() => Shown as frmNewServiceReqByLanguage, p => p != null && p != oRequest);
+            Assert.Equal("పేరు", await Text(oOffline, "labelEmpName"));
+            Assert.False(await Crashed());
         }
 
         [Fact]
@@ -75,6 +92,13 @@ namespace GallaTix.Tests
             await Alert("Your request cannot be processed at this time. Please complete the required information.");
 
             await Enter(oRequest, "entryPhoneNumber", "5557777");
+            await Choose(oRequest, "pickerCategory", "Accommodation");
+            await Until(() => oRequest.FindByName<Picker>("pickerProblem").Items.Count == 1);
+            await Click(oRequest, "Submit");
+            await Alert("Your request cannot be processed at this time. Please complete the required information.");
+
+            await Choose(oRequest, "pickerCategory", "HR Documents");
+            await Choose(oRequest, "pickerProblem", "Salary certificate");
             await Click(oRequest, "Submit");
             string sLog = await Stored("call log");
             Assert.Contains("\"SecurityLogInfoId\":\"HRC:0001\"", sLog);

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
+using GallaTix.General;
 using GallaTix.Model;
 using Xamarin.Forms;
 using Xunit;
@@ -108,10 +109,12 @@ namespace GallaTix.Tests
         [Fact]
         public async Task Meeting_request_invites_an_escalation_contact_at_the_chosen_time()
         {
-            var oMenu = await LogIn();
+            var oMenu = await LogIn("omar", "harbor2");
             await Tap(oMenu, "stacklayoutRequestMeeting");
             var oMeeting = await PageShown<frmCustomerMeetingRequest>();
 
+            await Choose(oMeeting, "pickerContract", "Dock Offices FM");
+            await Choose(oMeeting, "pickerInvites", "Sara Mansour - Supervisor");
             await Choose(oMeeting, "pickerContract", "Marina Towers FM");
             Assert.Equal(new[] { "Rami Khoury - Supervisor", "Lina Aziz - Facility Manager", "Karim Nasser - Operations Director" }, await Items(oMeeting, "pickerInvites", 3));
             await Click(oMeeting, "Submit");
@@ -125,14 +128,28 @@ namespace GallaTix.Tests
             await Do(() => oMeeting.FindByName<DatePicker>("SelectDate").Date = dDate);
             await Do(() => oMeeting.FindByName<TimePicker>("SelectTime").Time = new TimeSpan(10, 30, 0));
             await Enter(oMeeting, "Editordetails", "Third time this month");
+            string sBackEnd = Common.gZENNETRA_URl;
+            Common.gZENNETRA_URl = "http://127.0.0.1:1/";
+            await Click(oMeeting, "Submit");
+            await Alert("Something went wrong, Try again.");
+            Common.gZENNETRA_URl = sBackEnd;
             await Click(oMeeting, "Submit");
 
             string sMeeting = await Stored("meeting request");
             Assert.Contains($"\"ScheduleDate\":\"{dDate:yyyy-MM-dd} 10:30:00\"", sMeeting);
             Assert.Contains("\"RequestForIssue\":\"Repeated power cuts\"", sMeeting);
+            Assert.Single(sMeeting.Split("\"EmployeeName\"").Skip(1));
             Assert.Contains("\"EmployeeName\":\"Lina Aziz\"", sMeeting);
             await Alert("You have successfully sent your request for a meeting.");
             await PageShown<frmCustomerServiceRequestOptions>();
+
+            await Tap(oMenu, "stacklayoutRequestMeeting");
+            oMeeting = await PageShown<frmCustomerMeetingRequest>();
+            await Choose(oMeeting, "pickerContract", "Marina Towers FM");
+            await Choose(oMeeting, "pickerInvites", "Rami Khoury - Supervisor");
+            await Enter(oMeeting, "entryIssue", "Lift noise");
+            await Click(oMeeting, "Submit");
+            Assert.Contains($"\"ScheduleDate\":\"{DateTime.Today:yyyy-MM-dd} 00:00:00\"", await Stored("meeting request"));
         }
 
         [Fact]
@@ -164,6 +181,11 @@ namespace GallaTix.Tests
             Assert.Contains("\"HDId\":12", sEvaluation);
             await Alert("Thank you for your Feedback.");
             await PageShown<frmCustomerServiceRequestOptions>();
+
+            Common.gZENNETRA_URl = "http://127.0.0.1:1/";
+            await Tap(oMenu, "stacklayoutEvaluteService");
+            await Until(() => Shown is frmCustomerServiceEvaluation oPage && oPage != oEvaluation);
+            Assert.False(await Crashed());
         }
 
         [Fact]

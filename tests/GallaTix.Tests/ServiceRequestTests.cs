@@ -2,6 +2,7 @@ using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using GallaTix.General;
 using Xamarin.Forms;
 using Xunit;
 
@@ -44,6 +45,12 @@ namespace GallaTix.Tests
             Assert.Equal("3", await Text(oLogged, "top2categoryCount"));
             Assert.Equal("HVAC", await Text(oLogged, "top3categoryName"));
             await Until(() => oLogged.Navigation.ModalStack.Count == 0);
+
+            await Do(() => oLogged.Navigation.PopAsync());
+            Common.gZENNETRA_URl = "http://127.0.0.1:1/";
+            await Tap(oDashboard, "stacklayoutLogged");
+            await Alert("Something went wrong.");
+            Assert.Empty(oDashboard.Navigation.ModalStack);
         }
 
         [Fact]
@@ -69,6 +76,12 @@ namespace GallaTix.Tests
             var oCategory = await PageShown<frmCompletedviewbyCategory>();
             var colCategory = await Until(() => Rows(oCategory.FindByName<ListView>("CompletedWorkorders")), r => r.Length > 0);
             Assert.Equal(new[] { "categoryname=Air Conditioning categoryCount=1", "categoryname=Electrical categoryCount=3", "categoryname=Plumbing categoryCount=2" }, colCategory.Select(Row));
+
+            await Do(() => { oCategory.Navigation.PopAsync(); oCompleted.Navigation.PopAsync(); });
+            Common.gZENNETRA_URl = "http://127.0.0.1:1/";
+            await Tap(oDashboard, "stacklayoutCompleted");
+            await Alert("Something went wrong.");
+            Assert.Empty(oDashboard.Navigation.ModalStack);
         }
 
         [Fact]
@@ -127,6 +140,15 @@ namespace GallaTix.Tests
             var colLevels = await Until(() => Rows(oEscalation.FindByName<ListView>("listEscalations")).Cast<Model.GetAllEscalation>().ToArray(), r => r.Length > 0);
             Assert.Equal("Rami Khoury", Assert.Single(colLevels).ESCName);
 
+            string sBackEnd = Common.gZENNETRA_URl;
+            await Answering("{\"Value\":0,\"Message\":\"The escalation mail could not be sent.\"}");
+            await Click(oEscalation, "Send Email");
+            await Alert("The escalation mail could not be sent.");
+            Common.gZENNETRA_URl = sBackEnd;
+            await Until(() => Shown == oDetails);
+            await Click(oDetails, "Escalate");
+            oEscalation = await Until(() => Shown as frmCustomerEscalation, p => p != null && p != oEscalation);
+            await Until(() => Rows(oEscalation.FindByName<ListView>("listEscalations")).Length > 0);
             await Click(oEscalation, "Send Email");
             string sMail = await Stored("escalation mail");
             Assert.Contains("\"Email\":\"rami@facility.example\"", sMail);

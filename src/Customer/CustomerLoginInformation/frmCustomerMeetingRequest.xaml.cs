@@ -27,6 +27,9 @@ namespace GallaTix
             InitializeComponent();
             Title = "MEETING REQUEST";
             colR_Requestmeetinginvitee = new List<R_Requestmeetinginvitee>();
+            date = SelectDate.Date.ToString("yyyy-MM-dd");
+            time = SelectTime.Time.ToString();
+            ExpectedDeliverytime = date + " " + time;
             DisplayEmployeeNames();
         }
         public async void DisplayEmployeeNames()
@@ -74,6 +77,7 @@ namespace GallaTix
             oR_Requestmeetinginvitee.CreatedBy = Common.UserId;
             oR_Requestmeetinginvitee.CreatedDate = DateTime.Now;
             oR_Requestmeetinginvitee.RMInvioteeStatus = true;
+            colR_Requestmeetinginvitee.Clear();
             colR_Requestmeetinginvitee.Add(oR_Requestmeetinginvitee);
             oInvitees.R_RequestMeetingInvitee = colR_Requestmeetinginvitee.ToArray();
             PushService oPushService = new PushService();
@@ -103,6 +107,7 @@ namespace GallaTix
                 if (ContractName == q.ContractTitle)
                 {
                     pickerInvites.Items.Clear();
+                    sInvityName = "";
                     colGetAllEscalation = await oPullService.EscalationById(q.ContractCreationId);
                     foreach(GetAllEscalation wp in colGetAllEscalation)
                     {

@@ -47,6 +47,8 @@ namespace GallaTix
             }
             catch (Exception)
             {
+                await Navigation.PopModalAsync();
+                await DisplayAlert(General.Common.sApplicationName, "Something went wrong,try again", "OK");
             }
         }
         private void Back_Clicked(object sender, EventArgs e)

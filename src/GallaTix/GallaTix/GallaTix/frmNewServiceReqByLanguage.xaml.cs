@@ -88,7 +88,7 @@ namespace GallaTix
 
             BuildingDetails[] BuildingDetails = await oPullService.getAllBuildingsByContractID(iContractCreationId);
             this.colBuildingDetails = BuildingDetails;
-            colBuildingDetails = colBuildingDetails.OrderBy(q => q.BuildingName).ToArray();
+            colBuildingDetails = colBuildingDetails?.OrderBy(q => q.BuildingName).ToArray();
             if (colBuildingDetails != null)
             {
                 pickerbuilding.Items.Clear();
@@ -100,7 +100,7 @@ namespace GallaTix
             }
             categoryClass1[] categoryClass1 = await oPullService.getcategoryDetailsByHdCode(iContractCreationId);
             this.colcategoryClass1 = categoryClass1;
-            colcategoryClass1 = colcategoryClass1.OrderBy(q => q.Name).ToArray();
+            colcategoryClass1 = colcategoryClass1?.OrderBy(q => q.Name).ToArray();
             if (colcategoryClass1 != null)
             {
                 pickerCategory.Items.Clear();
@@ -176,6 +176,7 @@ namespace GallaTix
                         if (colproblem != null)
                         {
                             pickerProblem.Items.Clear();
+                            problemid = 0;
                             entryPriority.Text = "";
                             colproblem = colproblem.OrderBy(q => q.TaskInstructionsName).ToArray();
                             foreach (ProblemClass1 obj2 in colproblem)

@@ -35,6 +35,12 @@ namespace GallaTix
             colcategoryClass1 = await oPullService.getcategoryDetailsInPageLoad();
 
             var colkbs = await oPullService.getHdLogs();
+            if (colkbs == null)
+            {
+                await Navigation.PopModalAsync();
+                await DisplayAlert(General.Common.sApplicationName, "Something went wrong.", "Ok");
+                return;
+            }
 
             var loggc = new List<LoggedCounts>();
 

@@ -54,7 +54,7 @@ namespace GallaTix
                                 o.OnHoldDate = cat.OnHoldDate;
                                 o.RevisedDate = cat.RevisedDate;
                                 
-                                hours=cat.ResponseTime.ToString("HH:mm");
+                                o.Hours = cat.ResponseTime.ToString("HH:mm");
 
                               
                                 foreach (var op in colAllBuildingsClass1)
@@ -119,7 +119,7 @@ namespace GallaTix
             var RevisedDate = ((sender as ListView).SelectedItem as OutStandingOrders).RevisedDate;
 
 
-            Navigation.PushAsync (new frmOutstandingWorkorderDetails(TaskID, ReportedDate ,hours , JobCode) { Title = "OUTSTANDING JOB DETAILS" });
+            Navigation.PushAsync (new frmOutstandingWorkorderDetails(TaskID, ReportedDate ,Taskid.Hours , JobCode) { Title = "OUTSTANDING JOB DETAILS" });
 				
 		}
 
@@ -132,6 +132,7 @@ namespace GallaTix
 			public DateTime ReportedDate { get; set; }
 			public string Problem { get; set; }
             public int TaskID { get; set; }
+            public string Hours { get; set; }
             public int ClientId { get; set; }
             public DateTime? OnHoldDate { get; set; }
             public DateTime? RevisedDate { get; set; }
