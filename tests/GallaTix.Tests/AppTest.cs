@@ -22,7 +22,10 @@ namespace GallaTix.Tests
         static readonly StringWriter Log = new StringWriter();
         static readonly TextWriter Output = TextWriter.Synchronized(Log);
         static int iRead;
+        // A loopback address where nothing listens, as when the phone has no network.
+        protected const string Unreachable = "http://127.0.0.1:1/";
         WebApplication oServer, oFailing;
+        protected string sBackEnd;
         protected App oApp;
 
         static AppTest()
@@ -33,7 +36,8 @@ namespace GallaTix.Tests
 
         public async Task InitializeAsync()
         {
-            (oServer, Common.gZENNETRA_URl) = await BackEnd.StartAsync();
+            (oServer, sBackEnd) = await BackEnd.StartAsync();
+            Common.gZENNETRA_URl = sBackEnd;
             Environment.SetEnvironmentVariable("CAMERA_PHOTO", null);
             Environment.SetEnvironmentVariable("SCANNER_CODE", null);
             lock (Output)

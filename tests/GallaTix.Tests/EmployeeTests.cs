@@ -42,7 +42,6 @@ namespace GallaTix.Tests
 
             await Enter(oAgain, "entryStaffId", "E1001");
             await Do(() => oAgain.FindByName<DatePicker>("dateofEmployee").Date = new DateTime(1990, 4, 12));
-            string sBackEnd = Common.gZENNETRA_URl;
             await Answering("");
             await Click(oAgain, "Login");
             await Alert("Something went wrong,try again");
@@ -64,7 +63,7 @@ namespace GallaTix.Tests
 
             await Click(oRequest, "Back");
             var oUserType = await PageShown<frmUserType>();
-            Common.gZENNETRA_URl = "http://127.0.0.1:1/";
+            Common.gZENNETRA_URl = Unreachable;
             await Choose(oUserType, "pickerLanguage", "Telugu");
             await Click(oUserType, "Submit");
             var oOffline = await Until(() => Shown as frmNewServiceReqByLanguage, p => p != null && p != oRequest);

@@ -128,8 +128,7 @@ namespace GallaTix.Tests
             await Do(() => oMeeting.FindByName<DatePicker>("SelectDate").Date = dDate);
             await Do(() => oMeeting.FindByName<TimePicker>("SelectTime").Time = new TimeSpan(10, 30, 0));
             await Enter(oMeeting, "Editordetails", "Third time this month");
-            string sBackEnd = Common.gZENNETRA_URl;
-            Common.gZENNETRA_URl = "http://127.0.0.1:1/";
+            Common.gZENNETRA_URl = Unreachable;
             await Click(oMeeting, "Submit");
             await Alert("Something went wrong, Try again.");
             Common.gZENNETRA_URl = sBackEnd;
@@ -182,7 +181,7 @@ namespace GallaTix.Tests
             await Alert("Thank you for your Feedback.");
             await PageShown<frmCustomerServiceRequestOptions>();
 
-            Common.gZENNETRA_URl = "http://127.0.0.1:1/";
+            Common.gZENNETRA_URl = Unreachable;
             await Tap(oMenu, "stacklayoutEvaluteService");
             await Until(() => Shown is frmCustomerServiceEvaluation oPage && oPage != oEvaluation);
             Assert.False(await Crashed());

@@ -47,7 +47,7 @@ namespace GallaTix.Tests
             await Until(() => oLogged.Navigation.ModalStack.Count == 0);
 
             await Do(() => oLogged.Navigation.PopAsync());
-            Common.gZENNETRA_URl = "http://127.0.0.1:1/";
+            Common.gZENNETRA_URl = Unreachable;
             await Tap(oDashboard, "stacklayoutLogged");
             await Alert("Something went wrong.");
             Assert.Empty(oDashboard.Navigation.ModalStack);
@@ -78,7 +78,7 @@ namespace GallaTix.Tests
             Assert.Equal(new[] { "categoryname=Air Conditioning categoryCount=1", "categoryname=Electrical categoryCount=3", "categoryname=Plumbing categoryCount=2" }, colCategory.Select(Row));
 
             await Do(() => { oCategory.Navigation.PopAsync(); oCompleted.Navigation.PopAsync(); });
-            Common.gZENNETRA_URl = "http://127.0.0.1:1/";
+            Common.gZENNETRA_URl = Unreachable;
             await Tap(oDashboard, "stacklayoutCompleted");
             await Alert("Something went wrong.");
             Assert.Empty(oDashboard.Navigation.ModalStack);
@@ -140,7 +140,6 @@ namespace GallaTix.Tests
             var colLevels = await Until(() => Rows(oEscalation.FindByName<ListView>("listEscalations")).Cast<Model.GetAllEscalation>().ToArray(), r => r.Length > 0);
             Assert.Equal("Rami Khoury", Assert.Single(colLevels).ESCName);
 
-            string sBackEnd = Common.gZENNETRA_URl;
             await Answering("{\"Value\":0,\"Message\":\"The escalation mail could not be sent.\"}");
             await Click(oEscalation, "Send Email");
             await Alert("The escalation mail could not be sent.");

@@ -61,7 +61,7 @@ namespace GallaTix.Tests
             Assert.Same(oLogin, await Until(() => Shown, p => true));
             Assert.Empty(oLogin.Navigation.ModalStack);
 
-            Common.gZENNETRA_URl = "http://127.0.0.1:1/";
+            Common.gZENNETRA_URl = Unreachable;
             await Enter(oLogin, "entryPassword", "harbor1");
             await Click(oLogin, "Login");
             await Alert("Something went wrong,try again");

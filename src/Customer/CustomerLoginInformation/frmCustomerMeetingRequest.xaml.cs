@@ -27,9 +27,8 @@ namespace GallaTix
             InitializeComponent();
             Title = "MEETING REQUEST";
             colR_Requestmeetinginvitee = new List<R_Requestmeetinginvitee>();
-            date = SelectDate.Date.ToString("yyyy-MM-dd");
             time = SelectTime.Time.ToString();
-            ExpectedDeliverytime = date + " " + time;
+            SelectDate_DateSelected(SelectDate, null);
             DisplayEmployeeNames();
         }
         public async void DisplayEmployeeNames()

@@ -20,7 +20,6 @@ namespace GallaTix
         BuildNamebyId obuildingname;
         string Name;
         LocbyId oLocbyId;
-        public string hours;
         LocationDetails[] oLocationDetails;
         public frmCustomerOutstandingjoborders()
 		{
