@@ -91,9 +91,8 @@ namespace GallaTix
                 }
             }
 
-            catch (Exception e)
+            catch (Exception)
             {
-                string error = e.Message;
             }
 
             await Navigation.PopModalAsync();

@@ -1,15 +1,11 @@
-#region LIBRARIES
 using GallaTix.Model;
 using Newtonsoft.Json;
 using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;
-#endregion libraries
 
 namespace GallaTix.Services
 {
-    #region SERVICES
-    #region DTO
    
     public class LoginStatus
     {
@@ -20,7 +16,6 @@ namespace GallaTix.Services
         public string MobileNo { get; set; }
         public string Email { get; set; }
     }
-    #endregion
 
     class PullService
     {
@@ -33,13 +28,11 @@ namespace GallaTix.Services
 
                 var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/TechnicianWorkDetails/GetdetailsbyID/" + WorkRegId);
-                var d = await response.Content.ReadAsStringAsync();
 
                 oWorkOrderDetails = JsonConvert.DeserializeObject<WorkOrderDetails>(response.Content.ReadAsStringAsync().Result);
             }
-            catch (Exception x)
+            catch (Exception)
             {
-                string s = x.Message;
             }
             return oWorkOrderDetails;
         }
@@ -50,13 +43,11 @@ namespace GallaTix.Services
             {
                 var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/User/GetAllUserTypes");
-                var d = await response.Content.ReadAsStringAsync();
 
                 oUserTypes = JsonConvert.DeserializeObject<UserTypes[]>(response.Content.ReadAsStringAsync().Result);
             }
-            catch (Exception x)
+            catch (Exception)
             {
-                string s = x.Message;
             }
             return oUserTypes;
         }
@@ -70,13 +61,11 @@ namespace GallaTix.Services
 
                 var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/helpdesk/gethelpdeskcalllogUserID/" + General.Common.UserId);
-                var d = await response.Content.ReadAsStringAsync();
 
                 oHdLogs = JsonConvert.DeserializeObject<HdLogs[]>(response.Content.ReadAsStringAsync().Result);
             }
-            catch (Exception x)
+            catch (Exception)
             {
-                string s = x.Message;
             }
             return oHdLogs;
         }
@@ -91,13 +80,11 @@ namespace GallaTix.Services
 
                 var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/MiniHelpdesk/GetContractAll/" + userId);
-                var d = await response.Content.ReadAsStringAsync();
 
                 oContractDetails = JsonConvert.DeserializeObject<ContractDetails[]>(response.Content.ReadAsStringAsync().Result);
             }
-            catch (Exception x)
+            catch (Exception)
             {
-                string s = x.Message;
             }
             return oContractDetails;
         }
@@ -112,13 +99,11 @@ namespace GallaTix.Services
 
                 var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/MiniHelpdesk/GetByIdLocations/" + Buildingid);
-                var d = await response.Content.ReadAsStringAsync();
 
                 oLocationDetails = JsonConvert.DeserializeObject<LocationDetails[]>(response.Content.ReadAsStringAsync().Result);
             }
-            catch (Exception x)
+            catch (Exception)
             {
-                string s = x.Message;
             }
             return oLocationDetails;
         }
@@ -134,13 +119,11 @@ namespace GallaTix.Services
 
                 var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/MiniHelpdesk/GetAllLOC/" + LOCId);
-                var d = await response.Content.ReadAsStringAsync();
 
                 oLocbyId = JsonConvert.DeserializeObject<LocbyId>(response.Content.ReadAsStringAsync().Result);
             }
-            catch (Exception x)
+            catch (Exception)
             {
-                string s = x.Message;
             }
             return oLocbyId;
         }
@@ -155,13 +138,11 @@ namespace GallaTix.Services
 
                 var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/MiniHelpdesk/GetBYBuildingIDBuildings/" + BuildingId);
-                var d = await response.Content.ReadAsStringAsync();
 
                 oBuildingDetails = JsonConvert.DeserializeObject<BuildingDetails>(response.Content.ReadAsStringAsync().Result);
             }
-            catch (Exception x)
+            catch (Exception)
             {
-                string s = x.Message;
             }
             return oBuildingDetails;
         }
@@ -177,13 +158,11 @@ namespace GallaTix.Services
 
                 var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/MiniHelpdesk/GetByRoomIDRooms/" + LocationId);
-                var d = await response.Content.ReadAsStringAsync();
 
                 oLocationDetails = JsonConvert.DeserializeObject<LocationDetails[]>(response.Content.ReadAsStringAsync().Result);
             }
-            catch (Exception x)
+            catch (Exception)
             {
-                string s = x.Message;
             }
             return oLocationDetails;
         }
@@ -198,13 +177,11 @@ namespace GallaTix.Services
 
                 var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/MiniHelpdesk/GetAllCategories");
-                var d = await response.Content.ReadAsStringAsync();
 
                 ocategory = JsonConvert.DeserializeObject<categoryClass1[]>(response.Content.ReadAsStringAsync().Result);
             }
-            catch (Exception x)
+            catch (Exception)
             {
-                string s = x.Message;
             }
             return ocategory;
             #endregion
@@ -220,13 +197,11 @@ namespace GallaTix.Services
 
                 var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/MiniHelpdesk/GetCategoryByContractID/" + ContractId);
-                var d = await response.Content.ReadAsStringAsync();
 
                 oCategoryHdCode = JsonConvert.DeserializeObject<categoryClass1[]>(response.Content.ReadAsStringAsync().Result);
             }
-            catch (Exception x)
+            catch (Exception)
             {
-                string s = x.Message;
             }
             return oCategoryHdCode;
         }
@@ -243,13 +218,11 @@ namespace GallaTix.Services
 
                 var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/MiniHelpdesk/GetByIdTaskInstructions/" + CategoryId);
-                var d = await response.Content.ReadAsStringAsync();
 
                 oProblemClass1 = JsonConvert.DeserializeObject<ProblemClass1[]>(response.Content.ReadAsStringAsync().Result);
             }
-            catch (Exception x)
+            catch (Exception)
             {
-                string s = x.Message;
             }
             return oProblemClass1;
         }
@@ -265,13 +238,11 @@ namespace GallaTix.Services
 
                 var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/ItemCategories/GetAllItemCategoriesRecords");
-                var d = await response.Content.ReadAsStringAsync();
 
                 oQuoteCategories = JsonConvert.DeserializeObject<QuoteCategories[]>(response.Content.ReadAsStringAsync().Result);
             }
-            catch (Exception x)
+            catch (Exception)
             {
-                string s = x.Message;
             }
             return oQuoteCategories;
             #endregion
@@ -287,13 +258,11 @@ namespace GallaTix.Services
 
                 var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/Items/GetItemsByCategory/" + CategoryId);
-                var d = await response.Content.ReadAsStringAsync();
 
                 oQuoteItems = JsonConvert.DeserializeObject<QuoteItems[]>(response.Content.ReadAsStringAsync().Result);
             }
-            catch (Exception x)
+            catch (Exception)
             {
-                string s = x.Message;
             }
             return oQuoteItems;
         }
@@ -309,13 +278,11 @@ namespace GallaTix.Services
 
                 var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/AssetRegister/getByBuildingIDAssetDetails/" + BuildingID);
-                var d = await response.Content.ReadAsStringAsync();
 
                 oAssetsClass1 = JsonConvert.DeserializeObject<AssetsClass1[]>(response.Content.ReadAsStringAsync().Result);
             }
-            catch (Exception x)
+            catch (Exception)
             {
-                string s = x.Message;
             }
             return oAssetsClass1;
         }
@@ -331,13 +298,11 @@ namespace GallaTix.Services
 
                 var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/MiniHelpdesk/GetBYBuildingIDBuildings/" + BuildingID);
-                var d = await response.Content.ReadAsStringAsync();
 
                 oBuildNamebyId = JsonConvert.DeserializeObject<BuildNamebyId>(response.Content.ReadAsStringAsync().Result);
             }
-            catch (Exception x)
+            catch (Exception)
             {
-                string s = x.Message;
             }
             return oBuildNamebyId;
         }
@@ -352,13 +317,11 @@ namespace GallaTix.Services
 
                 var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/helpdesk/getallquotes");
-                var d = await response.Content.ReadAsStringAsync();
 
                 oAllAskForQuotes = JsonConvert.DeserializeObject<AllAskForQuotes[]>(response.Content.ReadAsStringAsync().Result);
             }
-            catch (Exception x)
+            catch (Exception)
             {
-                string s = x.Message;
             }
             return oAllAskForQuotes;
         }
@@ -374,13 +337,11 @@ namespace GallaTix.Services
 
                 var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "/api/MiniHelpdesk/GetAllLOC");
-                var d = await response.Content.ReadAsStringAsync();
 
                 oLocClass1 = JsonConvert.DeserializeObject<LocClass1[]>(response.Content.ReadAsStringAsync().Result);
             }
-            catch (Exception x)
+            catch (Exception)
             {
-                string s = x.Message;
             }
             return oLocClass1;
         }
@@ -396,13 +357,11 @@ namespace GallaTix.Services
 
                 var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "/api/MiniHelpdesk/GetAllBuildingLocationForStore");
-                var d = await response.Content.ReadAsStringAsync();
 
                 ostoreClass1 = JsonConvert.DeserializeObject<storeClass1[]>(response.Content.ReadAsStringAsync().Result);
             }
-            catch (Exception x)
+            catch (Exception)
             {
-                string s = x.Message;
             }
             return ostoreClass1;
         }
@@ -418,13 +377,11 @@ namespace GallaTix.Services
 
                 var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "/api/MiniHelpdesk/GetAllBuildings");
-                var d = await response.Content.ReadAsStringAsync();
 
                 oAllBuildingsClass1 = JsonConvert.DeserializeObject<BuildingDetails[]>(response.Content.ReadAsStringAsync().Result);
             }
-            catch (Exception x)
+            catch (Exception)
             {
-                string s = x.Message;
             }
             return oAllBuildingsClass1;
         }
@@ -440,13 +397,11 @@ namespace GallaTix.Services
 
                 var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "/api/MiniHelpdesk/GetAllTaskInstructions");
-                var d = await response.Content.ReadAsStringAsync();
 
                 oAllProblemsClass1 = JsonConvert.DeserializeObject<AllProblemsClass1[]>(response.Content.ReadAsStringAsync().Result);
             }
-            catch (Exception x)
+            catch (Exception)
             {
-                string s = x.Message;
             }
             return oAllProblemsClass1;
         }
@@ -462,13 +417,11 @@ namespace GallaTix.Services
 
                 var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/MiniHelpdesk/GetByQRCodeContractBuildingRoom/" + QRCode);
-                var d = await response.Content.ReadAsStringAsync();
 
                 oAssetcodebyscan = JsonConvert.DeserializeObject<Assetcodebyscan>(response.Content.ReadAsStringAsync().Result);
             }
-            catch (Exception x)
+            catch (Exception)
             {
-                string s = x.Message;
             }
             return oAssetcodebyscan;
         }
@@ -483,13 +436,11 @@ namespace GallaTix.Services
 
                 var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/helpdesk/getHDcodePrefix/" + ContractCreationId);
-                var d = await response.Content.ReadAsStringAsync();
 
                 oJobNo = JsonConvert.DeserializeObject<JobNo>(response.Content.ReadAsStringAsync().Result);
             }
-            catch (Exception x)
+            catch (Exception)
             {
-                string s = x.Message;
             }
             return oJobNo;
         }
@@ -504,13 +455,11 @@ namespace GallaTix.Services
 
                 var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/RequestforMeeting/GetRequestforMeetingPrefix");
-                var d = await response.Content.ReadAsStringAsync();
 
                 oReferenceNum = JsonConvert.DeserializeObject<ReferenceNum>(response.Content.ReadAsStringAsync().Result);
             }
-            catch (Exception x)
+            catch (Exception)
             {
-                string s = x.Message;
             }
             return oReferenceNum;
         }
@@ -524,13 +473,11 @@ namespace GallaTix.Services
             {
                 var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/helpdesk/getRequestForQuotePrefix");
-                var d = await response.Content.ReadAsStringAsync();
 
                 oPrefixAskForQuote = JsonConvert.DeserializeObject<PrefixAskForQuote>(response.Content.ReadAsStringAsync().Result);
             }
-            catch (Exception x)
+            catch (Exception)
             {
-                string s = x.Message;
             }
             return oPrefixAskForQuote;
         }
@@ -546,13 +493,11 @@ namespace GallaTix.Services
 
                 var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/helpdesk/getsinglequote/" + quoteid.ToString());
-                var d = await response.Content.ReadAsStringAsync();
 
                 oAllAskForQuotes = JsonConvert.DeserializeObject<AllAskForQuotes>(response.Content.ReadAsStringAsync().Result);
             }
-            catch (Exception x)
+            catch (Exception)
             {
-                string s = x.Message;
             }
             return oAllAskForQuotes;
         }
@@ -568,7 +513,6 @@ namespace GallaTix.Services
 
                 var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/Callersource/GetAllCallersource");
-                var d = await response.Content.ReadAsStringAsync();
 
                 oCallerSource = JsonConvert.DeserializeObject<CallerSource[]>(response.Content.ReadAsStringAsync().Result);
             }
@@ -604,13 +548,11 @@ namespace GallaTix.Services
 
                 var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/EvalateService/GetEvalateServicePrefex");
-                var d = await response.Content.ReadAsStringAsync();
 
                 oEvaluationServiceId = JsonConvert.DeserializeObject<EvaluationServiceId>(response.Content.ReadAsStringAsync().Result);
             }
-            catch (Exception x)
+            catch (Exception)
             {
-                string s = x.Message;
             }
             return oEvaluationServiceId;
         }
@@ -623,13 +565,11 @@ namespace GallaTix.Services
             {
                 var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/AssetRegister/getByAssetDetails/" + AssetRegisterID);
-                var d = await response.Content.ReadAsStringAsync();
 
                 oAssetregcodebyregid = JsonConvert.DeserializeObject<Assetregcodebyregid>(response.Content.ReadAsStringAsync().Result);
             }
-            catch (Exception x)
+            catch (Exception)
             {
-                string s = x.Message;
             }
             return oAssetregcodebyregid;
         }
@@ -657,13 +597,11 @@ namespace GallaTix.Services
 
                 var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/ContractEscalation/getContractEscalationinfo/" + ContractCreationId);
-                var d = await response.Content.ReadAsStringAsync();
 
                 oGetAllEscalation = JsonConvert.DeserializeObject<GetAllEscalation[]>(response.Content.ReadAsStringAsync().Result);
             }
-            catch (Exception x)
+            catch (Exception)
             {
-                string s = x.Message;
             }
             return oGetAllEscalation;
         }
@@ -730,5 +668,4 @@ namespace GallaTix.Services
         }
         #endregion
     }
-    #endregion services
 }

@@ -20,15 +20,13 @@ namespace GallaTix.Services
             try
             {
                 HttpClient client = new HttpClient();
-                HttpResponseMessage response = null;
                 StringContent queryString = new StringContent(JsonConvert.SerializeObject(oLoginDetails),
                                                     Encoding.UTF8, "application/json");
-                response = await client.PostAsync(Common.gZENNETRA_URl + "api/Login/loginSubmit", queryString);
+                HttpResponseMessage response = await client.PostAsync(Common.gZENNETRA_URl + "api/Login/loginSubmit", queryString);
                 oLoginStatus = JsonConvert.DeserializeObject<LoginStatus>(response.Content.ReadAsStringAsync().Result);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string message = ex.Message;
             }
             return oLoginStatus;
         }
@@ -39,15 +37,13 @@ namespace GallaTix.Services
             try
             {
                 HttpClient client = new HttpClient();
-                HttpResponseMessage response = null;
                 StringContent queryString = new StringContent(JsonConvert.SerializeObject(oImageUpload),
                                                     Encoding.UTF8, "application/json");
-                response = await client.PostAsync(Common.gZENNETRA_URl + "api/uploadfile", queryString);
+                HttpResponseMessage response = await client.PostAsync(Common.gZENNETRA_URl + "api/uploadfile", queryString);
                 oImageUploadStatus = JsonConvert.DeserializeObject<ImageUpload>(response.Content.ReadAsStringAsync().Result);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string message = ex.Message;
             }
             return oImageUploadStatus;
         }
@@ -58,15 +54,13 @@ namespace GallaTix.Services
             try
             {
                 HttpClient client = new HttpClient();
-                HttpResponseMessage response = null;
                 StringContent queryString = new StringContent(JsonConvert.SerializeObject(oContractAndUserValues),
                                                     Encoding.UTF8, "application/json");
-                response = await client.PostAsync(Common.gZENNETRA_URl + "api/MiniHelpdesk/GetByIdBuildings", queryString);
+                HttpResponseMessage response = await client.PostAsync(Common.gZENNETRA_URl + "api/MiniHelpdesk/GetByIdBuildings", queryString);
                 oBuildingDetails = JsonConvert.DeserializeObject<BuildingDetails[]>(response.Content.ReadAsStringAsync().Result);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string message = ex.Message;
             }
             return oBuildingDetails;
         }
@@ -77,15 +71,13 @@ namespace GallaTix.Services
             try
             {
                 HttpClient client = new HttpClient();
-                HttpResponseMessage response = null;
                 StringContent queryString = new StringContent(JsonConvert.SerializeObject(oRequestForQuote),
                                                     Encoding.UTF8, "application/json");
-                response = await client.PostAsync(Common.gZENNETRA_URl + "api/helpdesk/saverequestforquote", queryString);
+                HttpResponseMessage response = await client.PostAsync(Common.gZENNETRA_URl + "api/helpdesk/saverequestforquote", queryString);
                 oSaveRequestForQuote = JsonConvert.DeserializeObject<SaveRequestForQuote>(response.Content.ReadAsStringAsync().Result);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string message = ex.Message;
             }
             return oSaveRequestForQuote;
         }
@@ -96,15 +88,13 @@ namespace GallaTix.Services
             try
             {
                 HttpClient client = new HttpClient();
-                HttpResponseMessage response = null;
                 StringContent queryString = new StringContent(JsonConvert.SerializeObject(oInvitees),
                                                     Encoding.UTF8, "application/json");
-                response = await client.PostAsync(Common.gZENNETRA_URl + "api/RequestforMeeting/Savevalues", queryString);
+                HttpResponseMessage response = await client.PostAsync(Common.gZENNETRA_URl + "api/RequestforMeeting/Savevalues", queryString);
                 oSaveRequestForMeeting = JsonConvert.DeserializeObject<SaveRequestForMeeting>(response.Content.ReadAsStringAsync().Result);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string message = ex.Message;
             }
             return oSaveRequestForMeeting;
         }
@@ -115,15 +105,13 @@ namespace GallaTix.Services
             try
             {
                 HttpClient client = new HttpClient();
-                HttpResponseMessage response = null;
                 StringContent queryString = new StringContent(JsonConvert.SerializeObject(oEvaluateServiceDetails),
                                                     Encoding.UTF8, "application/json");
-                response = await client.PostAsync(Common.gZENNETRA_URl + "api/EvalateService/EvalateServiceData", queryString);
+                HttpResponseMessage response = await client.PostAsync(Common.gZENNETRA_URl + "api/EvalateService/EvalateServiceData", queryString);
                 oEvaluateServiceStatus = JsonConvert.DeserializeObject<EvaluateServiceStatus>(response.Content.ReadAsStringAsync().Result);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string message = ex.Message;
             }
             return oEvaluateServiceStatus;
         }
@@ -134,15 +122,13 @@ namespace GallaTix.Services
             try
             {
                 HttpClient client = new HttpClient();
-                HttpResponseMessage response = null;
                 StringContent queryString = new StringContent(JsonConvert.SerializeObject(oServiceRequestDetails),
                                                     Encoding.UTF8, "application/json");
-                response = await client.PostAsync(Common.gZENNETRA_URl + "api/helpdesk/savehelpdeskcalllog", queryString);
+                HttpResponseMessage response = await client.PostAsync(Common.gZENNETRA_URl + "api/helpdesk/savehelpdeskcalllog", queryString);
                 oServiceRequestStatus = JsonConvert.DeserializeObject<ServiceRequestStatus>(response.Content.ReadAsStringAsync().Result);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string message = ex.Message;
             }
             return oServiceRequestStatus;
         }
@@ -153,15 +139,13 @@ namespace GallaTix.Services
             try
             {
                 HttpClient client = new HttpClient();
-                HttpResponseMessage response = null;
                 StringContent queryString = new StringContent(JsonConvert.SerializeObject(oServiceRequestDetails),
                                                     Encoding.UTF8, "application/json");
-                response = await client.PostAsync(Common.gZENNETRA_URl + "api/MultiLanguageHelpdeskCalLogController/SaveMultiLanguageHelpdeskCalLog", queryString);
+                HttpResponseMessage response = await client.PostAsync(Common.gZENNETRA_URl + "api/MultiLanguageHelpdeskCalLogController/SaveMultiLanguageHelpdeskCalLog", queryString);
                 oServiceRequestStatus = JsonConvert.DeserializeObject<ServiceRequestStatus>(response.Content.ReadAsStringAsync().Result);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string message = ex.Message;
             }
             return oServiceRequestStatus;
         }
@@ -172,15 +156,13 @@ namespace GallaTix.Services
             try
             {
                 HttpClient client = new HttpClient();
-                HttpResponseMessage response = null;
                 StringContent queryString = new StringContent(JsonConvert.SerializeObject(oRegistrationSave),
                                                     Encoding.UTF8, "application/json");
-                response = await client.PostAsync(Common.gZENNETRA_URl + "api/CustmerRegistrationDetails/SaveCustmerRegistrationDetails", queryString);
+                HttpResponseMessage response = await client.PostAsync(Common.gZENNETRA_URl + "api/CustmerRegistrationDetails/SaveCustmerRegistrationDetails", queryString);
                 oRegistrationSaveStatus = JsonConvert.DeserializeObject<RegistrationSaveStatus>(response.Content.ReadAsStringAsync().Result);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string message = ex.Message;
             }
             return oRegistrationSaveStatus;
         }
@@ -191,55 +173,49 @@ namespace GallaTix.Services
             try
             {
                 HttpClient client = new HttpClient();
-                HttpResponseMessage response = null;
                 StringContent queryString = new StringContent(JsonConvert.SerializeObject(oSuggestion),
                                                     Encoding.UTF8, "application/json");
-                response = await client.PostAsync(Common.gZENNETRA_URl + "api/SuggestionDetails/SaveSuggestionDetails", queryString);
+                HttpResponseMessage response = await client.PostAsync(Common.gZENNETRA_URl + "api/SuggestionDetails/SaveSuggestionDetails", queryString);
                 oSuggestionSave = JsonConvert.DeserializeObject<SaveSuccess>(response.Content.ReadAsStringAsync().Result);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string message = ex.Message;
             }
             return oSuggestionSave;
         }
 
         public async Task<SaveSuccess> pushForgotDetails(ForgotDetails oForgotDetails)
         {
-            SaveSuccess oSuggestionSave = null;
+            SaveSuccess oSaveSuccess = null;
             try
             {
                 HttpClient client = new HttpClient();
-                HttpResponseMessage response = null;
                 StringContent queryString = new StringContent(JsonConvert.SerializeObject(oForgotDetails),
                                                     Encoding.UTF8, "application/json");
-                response = await client.PostAsync(Common.gZENNETRA_URl + "api/ForgotPassword/ForgotPasswordCrateMailNotification", queryString);
-                oSuggestionSave = JsonConvert.DeserializeObject<SaveSuccess>(response.Content.ReadAsStringAsync().Result);
+                HttpResponseMessage response = await client.PostAsync(Common.gZENNETRA_URl + "api/ForgotPassword/ForgotPasswordCrateMailNotification", queryString);
+                oSaveSuccess = JsonConvert.DeserializeObject<SaveSuccess>(response.Content.ReadAsStringAsync().Result);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string message = ex.Message;
             }
-            return oSuggestionSave;
+            return oSaveSuccess;
         }
 
         public async Task<SaveSuccess> pushLanguageTabel(LanguageTabel oLanguageTabel)
         {
-            SaveSuccess oSuggestionSave = null;
+            SaveSuccess oSaveSuccess = null;
             try
             {
                 HttpClient client = new HttpClient();
-                HttpResponseMessage response = null;
                 StringContent queryString = new StringContent(JsonConvert.SerializeObject(oLanguageTabel),
                                                     Encoding.UTF8, "application/json");
-                response = await client.PostAsync(Common.gZENNETRA_URl + "api/Languages/SaveLanguagesinfo ", queryString);
-                oSuggestionSave = JsonConvert.DeserializeObject<SaveSuccess>(response.Content.ReadAsStringAsync().Result);
+                HttpResponseMessage response = await client.PostAsync(Common.gZENNETRA_URl + "api/Languages/SaveLanguagesinfo ", queryString);
+                oSaveSuccess = JsonConvert.DeserializeObject<SaveSuccess>(response.Content.ReadAsStringAsync().Result);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string message = ex.Message;
             }
-            return oSuggestionSave;
+            return oSaveSuccess;
         }
 
         public async Task<SaveSuccess> getLogin(SPResouce sPResouce)
@@ -250,11 +226,10 @@ namespace GallaTix.Services
             {
 
                 HttpClient client = new HttpClient();
-                HttpResponseMessage response = null;
 
                 StringContent queryString = new StringContent(JsonConvert.SerializeObject(sPResouce),
                                                     Encoding.UTF8, "application/json");
-                response = await client.PostAsync(Common.gZENNETRA_URl + "api/Helpdesk/EmployeeAuthentication", queryString);
+                HttpResponseMessage response = await client.PostAsync(Common.gZENNETRA_URl + "api/Helpdesk/EmployeeAuthentication", queryString);
                 saveSuccess = JsonConvert.DeserializeObject<SaveSuccess>(response.Content.ReadAsStringAsync().Result);
 
 
@@ -275,21 +250,19 @@ namespace GallaTix.Services
 
         public async Task<SaveSuccess> pushEscalationEmail(Model.EscalationEmail email)
         {
-            SaveSuccess oSuggestionSave = null;
+            SaveSuccess oSaveSuccess = null;
             try
             {
                 HttpClient client = new HttpClient();
-                HttpResponseMessage response = null;
                 StringContent queryString = new StringContent(JsonConvert.SerializeObject(email),
                                                     Encoding.UTF8, "application/json");
-                response = await client.PostAsync(Common.gZENNETRA_URl + "api/ContractEscalation/EscalationCrateMailNotification", queryString);
-                oSuggestionSave = JsonConvert.DeserializeObject<SaveSuccess>(response.Content.ReadAsStringAsync().Result);
+                HttpResponseMessage response = await client.PostAsync(Common.gZENNETRA_URl + "api/ContractEscalation/EscalationCrateMailNotification", queryString);
+                oSaveSuccess = JsonConvert.DeserializeObject<SaveSuccess>(response.Content.ReadAsStringAsync().Result);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string message = ex.Message;
             }
-            return oSuggestionSave;
+            return oSaveSuccess;
         }
 
     }
