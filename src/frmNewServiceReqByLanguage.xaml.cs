@@ -81,33 +81,24 @@ namespace GallaTix
             }
             pickerContract.Items.Add("HRC");
             pickerContract.SelectedIndex = 0;
-            ContractAndUserValues oContractAndUserValues = new ContractAndUserValues();
-             
-            oContractAndUserValues.ContractCreationId = iContractCreationId;
-            oContractAndUserValues.UserID = Convert.ToInt32(Common.UserId);
-
-            BuildingDetails[] BuildingDetails = await oPullService.getAllBuildingsByContractID(iContractCreationId);
-            this.colBuildingDetails = BuildingDetails;
-            colBuildingDetails = colBuildingDetails?.OrderBy(q => q.BuildingName).ToArray();
+            colBuildingDetails = await oPullService.getAllBuildingsByContractID(iContractCreationId);
             if (colBuildingDetails != null)
             {
                 pickerbuilding.Items.Clear();
                 colBuildingDetails = colBuildingDetails.OrderBy(q => q.BuildingName).ToArray();
-                foreach (BuildingDetails obj in colBuildingDetails)
+                foreach (BuildingDetails oBuilding in colBuildingDetails)
                 {
-                    pickerbuilding.Items.Add(obj.BuildingCode + " - " + obj.BuildingName);
+                    pickerbuilding.Items.Add(oBuilding.BuildingCode + " - " + oBuilding.BuildingName);
                 }
             }
-            categoryClass1[] categoryClass1 = await oPullService.getcategoryDetailsByHdCode(iContractCreationId);
-            this.colcategoryClass1 = categoryClass1;
-            colcategoryClass1 = colcategoryClass1?.OrderBy(q => q.Name).ToArray();
+            colcategoryClass1 = await oPullService.getcategoryDetailsByHdCode(iContractCreationId);
             if (colcategoryClass1 != null)
             {
                 pickerCategory.Items.Clear();
                 colcategoryClass1 = colcategoryClass1.OrderBy(q => q.Name).ToArray();
-                foreach (categoryClass1 obj in colcategoryClass1)
+                foreach (categoryClass1 oCategory in colcategoryClass1)
                 {
-                    pickerCategory.Items.Add(obj.Name);
+                    pickerCategory.Items.Add(oCategory.Name);
                 }
             }
         }
@@ -117,22 +108,21 @@ namespace GallaTix
             if (pickerbuilding.SelectedIndex >= 0)
             {
                 string Buildingname = pickerbuilding.Items[pickerbuilding.SelectedIndex];
-                foreach (BuildingDetails obj in colBuildingDetails)
+                foreach (BuildingDetails oBuilding in colBuildingDetails)
                 {
-                    if (Buildingname == obj.BuildingCode + " - " + obj.BuildingName)
+                    if (Buildingname == oBuilding.BuildingCode + " - " + oBuilding.BuildingName)
                     {
-                        iBuildingId = obj.BuildingId;
-                        LocationDetails[] LocationDetails = await oPullService.getLocationDetailsInPageLoad(iBuildingId);
-                        this.colLocationDetails = LocationDetails;
+                        iBuildingId = oBuilding.BuildingId;
+                        colLocationDetails = await oPullService.getLocationDetailsInPageLoad(iBuildingId);
 
                         if (colLocationDetails != null)
                         {
                             colLocationDetails = colLocationDetails.OrderBy(q => q.FloorName).ToArray();
                             pickerLocation.Items.Clear();
                             Locationid = 0;
-                            foreach (LocationDetails obj2 in colLocationDetails)
+                            foreach (LocationDetails oLocation in colLocationDetails)
                             {
-                                pickerLocation.Items.Add(obj2.FloorName + " - " + obj2.RoomDescription + "-" + obj2.RoomName);
+                                pickerLocation.Items.Add(oLocation.FloorName + " - " + oLocation.RoomDescription + "-" + oLocation.RoomName);
                             }
                         }
                     }
@@ -146,18 +136,18 @@ namespace GallaTix
             {
                 string Roomname = pickerLocation.Items[pickerLocation.SelectedIndex];
                
-                foreach (LocationDetails obj in colLocationDetails)
+                foreach (LocationDetails oLocation in colLocationDetails)
                 {
 
-                    if (Roomname == obj.FloorName + " - " + obj.RoomDescription + "-" + obj.RoomName)
+                    if (Roomname == oLocation.FloorName + " - " + oLocation.RoomDescription + "-" + oLocation.RoomName)
                     {
-                        this.Locationid = obj.RoomId;
+                        Locationid = oLocation.RoomId;
                     }
                 }
             }
             else
             {
-                await this.DisplayAlert("No Network!", "Please Check your internet Connection", "Ok");
+                await DisplayAlert("No Network!", "Please Check your internet Connection", "Ok");
             }
         }
 
@@ -166,34 +156,33 @@ namespace GallaTix
             if (pickerCategory.SelectedIndex >= 0)
             {
                 string ctname = pickerCategory.Items[pickerCategory.SelectedIndex];           
-                foreach (categoryClass1 obj in colcategoryClass1)
+                foreach (categoryClass1 oCategory in colcategoryClass1)
                 {
-                    if (ctname == obj.Name)
+                    if (ctname == oCategory.Name)
                     {
-                        this.categoryid = obj.CategoryId;
-                        ProblemClass1[] problem = await oPullService.getproblembyHdCode(categoryid);
-                        this.colproblem = problem;
+                        categoryid = oCategory.CategoryId;
+                        colproblem = await oPullService.getproblembyHdCode(categoryid);
                         if (colproblem != null)
                         {
                             pickerProblem.Items.Clear();
                             problemid = 0;
                             entryPriority.Text = "";
                             colproblem = colproblem.OrderBy(q => q.TaskInstructionsName).ToArray();
-                            foreach (ProblemClass1 obj2 in colproblem)
+                            foreach (ProblemClass1 oProblem in colproblem)
                             {
-                                pickerProblem.Items.Add(obj2.TaskInstructionsName);
+                                pickerProblem.Items.Add(oProblem.TaskInstructionsName);
                             }
                         }
                         else
                         {
-                            await this.DisplayAlert(Common.sApplicationName, "Something went to wrong,try again", "OK");
+                            await DisplayAlert(Common.sApplicationName, "Something went to wrong,try again", "OK");
                         }
                     }
                 }
             }
             else
             {
-                await this.DisplayAlert("No Network!", "Please Check your internet Connection", "Ok");
+                await DisplayAlert("No Network!", "Please Check your internet Connection", "Ok");
             }
         }
         private void pickerProblem_SelectedIndexChanged(object sender, EventArgs e)
@@ -201,12 +190,12 @@ namespace GallaTix
             if (pickerProblem.SelectedIndex >= 0)
             {
                 problemdescription = pickerProblem.Items[pickerProblem.SelectedIndex];
-                foreach (ProblemClass1 obj2 in colproblem)
+                foreach (ProblemClass1 oProblem in colproblem)
                 {
-                    if (problemdescription == obj2.TaskInstructionsName)
+                    if (problemdescription == oProblem.TaskInstructionsName)
                     {
-                        problemid = obj2.TaskInstructionsId;
-                        entryPriority.Text = obj2.TaskPriorityName;
+                        problemid = oProblem.TaskInstructionsId;
+                        entryPriority.Text = oProblem.TaskPriorityName;
                     }
                 }
 
@@ -243,43 +232,43 @@ namespace GallaTix
            
             if (string.IsNullOrWhiteSpace(entryEmpName.Text))
             {
-                await this.DisplayAlert(Common.sApplicationName, "Your request cannot be processed at this time. Please complete the required information.", "OK");
+                await DisplayAlert(Common.sApplicationName, "Your request cannot be processed at this time. Please complete the required information.", "OK");
                 entryEmpName.Focus();
                 return;
             }
             if (string.IsNullOrWhiteSpace(entryEmpId.Text))
             {
-                await this.DisplayAlert(Common.sApplicationName, "Your request cannot be processed at this time. Please complete the required information.", "OK");
+                await DisplayAlert(Common.sApplicationName, "Your request cannot be processed at this time. Please complete the required information.", "OK");
                 entryEmpId.Focus();
                 return;
             }
             if (string.IsNullOrWhiteSpace(entryPhoneNumber.Text))
             {
-                await this.DisplayAlert(Common.sApplicationName, "Your request cannot be processed at this time. Please complete the required information.", "OK");
+                await DisplayAlert(Common.sApplicationName, "Your request cannot be processed at this time. Please complete the required information.", "OK");
                 entryPhoneNumber.Focus();
                 return;
             }
             if (iBuildingId == 0)
             {
-                await this.DisplayAlert(Common.sApplicationName, "Your request cannot be processed at this time. Please complete the required information.", "OK");
+                await DisplayAlert(Common.sApplicationName, "Your request cannot be processed at this time. Please complete the required information.", "OK");
                 pickerbuilding.Focus();
                 return;
             }
             if (Locationid == 0)
             {
-                await this.DisplayAlert(Common.sApplicationName, "Your request cannot be processed at this time. Please complete the required information.", "OK");
+                await DisplayAlert(Common.sApplicationName, "Your request cannot be processed at this time. Please complete the required information.", "OK");
                 pickerLocation.Focus();
                 return;
             }
             if (categoryid == 0)
             {
-                await this.DisplayAlert(Common.sApplicationName, "Your request cannot be processed at this time. Please complete the required information.", "OK");
+                await DisplayAlert(Common.sApplicationName, "Your request cannot be processed at this time. Please complete the required information.", "OK");
                 pickerCategory.Focus();
                 return;
             }
             if (problemid == 0)
             {
-                await this.DisplayAlert(Common.sApplicationName, "Your request cannot be processed at this time. Please complete the required information.", "OK");
+                await DisplayAlert(Common.sApplicationName, "Your request cannot be processed at this time. Please complete the required information.", "OK");
                 pickerProblem.Focus();
                 return;
             }
@@ -287,18 +276,15 @@ namespace GallaTix
             {
                 if (string.IsNullOrWhiteSpace(EditorFurtherDetails.Text))
                 {
-                    await this.DisplayAlert(Common.sApplicationName, "Your request cannot be processed at this time. Please complete the required information.", "OK");
+                    await DisplayAlert(Common.sApplicationName, "Your request cannot be processed at this time. Please complete the required information.", "OK");
                     EditorFurtherDetails.Focus();
                     return;
                 }
             }
 
 
-            var names = new List<string>();
             await Navigation.PushModalAsync(new frmBusy());
             var Prioritydetails= R_TaskPriorities.Where(p => p.TaskName == entryPriority.Text).SingleOrDefault();
-            string[] Imagenames;
-            Imagenames = names.ToArray();
            
 
             // to  upload service request
@@ -348,7 +334,7 @@ namespace GallaTix
                 if (oServiceRequestStatus.Message == "Success")
                 {
                     await Navigation.PopModalAsync();
-                    await this.DisplayAlert(Common.sApplicationName, "Thank you for using Garrato Link. \nYour request have been successfully logged and will be forwarded to the HR Department within 24 hours. \n \nSomeone from HR will contact you to update the status of the request.", "OK");
+                    await DisplayAlert(Common.sApplicationName, "Thank you for using Garrato Link. \nYour request have been successfully logged and will be forwarded to the HR Department within 24 hours. \n \nSomeone from HR will contact you to update the status of the request.", "OK");
                     Application.Current.MainPage = new frmUserTypeOption();
                 }
                 else
