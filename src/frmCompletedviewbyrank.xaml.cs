@@ -26,16 +26,16 @@ namespace GallaTix
         public async void getcustomerCompletedorders()
         {
             PullService oPullService = new PullService();
-            this.colcategoryClass1 = await oPullService.getcategoryDetailsInPageLoad();
+            colcategoryClass1 = await oPullService.getcategoryDetailsInPageLoad();
             var oHdLogs = await oPullService.getHdLogs();
 
             List<CompletedCount> ListOflogcategoryCount = new List<CompletedCount>();
             foreach (int category in oHdLogs.Select(s => s.Category).Distinct())
             {
-                int ztotalcount = oHdLogs.Where(s => s.Category == category && s.Status == "Close" && s.ResponseTime >= DateTime.Today.AddYears(-10)).Count();
+                int iTotalCount = oHdLogs.Where(s => s.Category == category && s.Status == "Close" && s.ResponseTime >= DateTime.Today.AddYears(-10)).Count();
                 CompletedCount objCompletedCount = new CompletedCount();
                 objCompletedCount.Category = category;
-                objCompletedCount.Count = ztotalcount;
+                objCompletedCount.Count = iTotalCount;
                 ListOflogcategoryCount.Add(objCompletedCount);
             }
 

@@ -42,7 +42,7 @@ namespace GallaTix
 
             foreach (var item in colGetAllEscalation)
             {
-                int day = Convert.ToInt32(item.NoOfEscalationDays);
+                int day = item.NoOfEscalationDays;
                 indayCount = (from x in colGetAllEscalation where x.NoOfEscalationDays > day select x.NoOfEscalationDays).FirstOrDefault();
                 if (iDaysCount == item.NoOfEscalationDays || (iDaysCount >= item.NoOfEscalationDays && iDaysCount < indayCount))
                 {

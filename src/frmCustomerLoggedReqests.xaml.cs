@@ -34,38 +34,36 @@ namespace GallaTix
             PullService oPullService = new PullService();
             colcategoryClass1 = await oPullService.getcategoryDetailsInPageLoad();
 
-            var colkbs = await oPullService.getHdLogs();
-            if (colkbs == null)
+            var oHdLogs = await oPullService.getHdLogs();
+            if (oHdLogs == null)
             {
                 await Navigation.PopModalAsync();
                 await DisplayAlert(General.Common.sApplicationName, "Something went wrong.", "Ok");
                 return;
             }
 
-            var loggc = new List<LoggedCounts>();
+            var listLoggedCounts = new List<LoggedCounts>();
 
-            foreach (int category in colkbs.Select(s => s.Category).Distinct())
+            foreach (int category in oHdLogs.Select(s => s.Category).Distinct())
             {
-                int logged = colkbs.Where(s => s.Category == category && s.ResponseTime > DateTime.Today.AddYears(-10)).Count();
-                var f = new LoggedCounts();
-                f.Category = category;
-                f.Count = logged;
-                loggc.Add(f);
+                int logged = oHdLogs.Where(s => s.Category == category && s.ResponseTime > DateTime.Today.AddYears(-10)).Count();
+                var oLoggedCounts = new LoggedCounts();
+                oLoggedCounts.Category = category;
+                oLoggedCounts.Count = logged;
+                listLoggedCounts.Add(oLoggedCounts);
             }
 
-            var aa = from llc in loggc
-                     join ccc in colcategoryClass1 on llc.Category equals ccc.CategoryId
-                     orderby llc.Count descending
-                     select new { llc, ccc } into d
-                     select new { categoryname = d.ccc.Code, categoryCount = d.llc.Count };
+            var colCodeCounts = from llc in listLoggedCounts
+                                join ccc in colcategoryClass1 on llc.Category equals ccc.CategoryId
+                                orderby llc.Count descending
+                                select new { categoryname = ccc.Code, categoryCount = llc.Count };
 
-            var a = from llc in loggc
-                    join ccc in colcategoryClass1 on llc.Category equals ccc.CategoryId
-                    orderby llc.Count descending
-                    select new { llc, ccc } into d
-                    select new { categoryname = d.ccc.Name, categoryCount = d.llc.Count };
+            var colNameCounts = from llc in listLoggedCounts
+                                join ccc in colcategoryClass1 on llc.Category equals ccc.CategoryId
+                                orderby llc.Count descending
+                                select new { categoryname = ccc.Name, categoryCount = llc.Count };
 
-            if (aa.ToArray().Count() == 0)
+            if (colCodeCounts.ToArray().Count() == 0)
             {
                 LabelNoOrders.Text = "There is No Data";
                 LabelNoOrders.IsVisible = true;
@@ -77,10 +75,10 @@ namespace GallaTix
                 layoutSecond.IsVisible = false;
                 layoutThird.IsVisible = false;
             }
-            else if (aa.ToArray().Count() == 1)
+            else if (colCodeCounts.ToArray().Count() == 1)
             {
-                top1categoryName.Text = aa.ToArray()[0].categoryname;
-                top1categoryCount.Text = aa.ToArray()[0].categoryCount.ToString();
+                top1categoryName.Text = colCodeCounts.ToArray()[0].categoryname;
+                top1categoryCount.Text = colCodeCounts.ToArray()[0].categoryCount.ToString();
 
                 top2categoryName.IsVisible = false;
                 top3categoryName.IsVisible = false;
@@ -88,29 +86,29 @@ namespace GallaTix
                 layoutSecond.IsVisible = false;
                 layoutThird.IsVisible = false;
             }
-            else if (aa.ToArray().Count() == 2)
+            else if (colCodeCounts.ToArray().Count() == 2)
             {
-                top1categoryName.Text = aa.ToArray()[0].categoryname;
-                top2categoryName.Text = aa.ToArray()[1].categoryname;
+                top1categoryName.Text = colCodeCounts.ToArray()[0].categoryname;
+                top2categoryName.Text = colCodeCounts.ToArray()[1].categoryname;
 
-                top1categoryCount.Text = aa.ToArray()[0].categoryCount.ToString();
-                top2categoryCount.Text = aa.ToArray()[1].categoryCount.ToString();
+                top1categoryCount.Text = colCodeCounts.ToArray()[0].categoryCount.ToString();
+                top2categoryCount.Text = colCodeCounts.ToArray()[1].categoryCount.ToString();
                 
                 top3categoryName.IsVisible = false;
                 layoutThird.IsVisible = false;
             }
-            else if (aa.ToArray().Count() >= 3)
+            else if (colCodeCounts.ToArray().Count() >= 3)
             {
-                top1categoryName.Text = aa.ToArray()[0].categoryname;
-                top2categoryName.Text = aa.ToArray()[1].categoryname;
-                top3categoryName.Text = aa.ToArray()[2].categoryname;
+                top1categoryName.Text = colCodeCounts.ToArray()[0].categoryname;
+                top2categoryName.Text = colCodeCounts.ToArray()[1].categoryname;
+                top3categoryName.Text = colCodeCounts.ToArray()[2].categoryname;
 
-                top1categoryCount.Text = aa.ToArray()[0].categoryCount.ToString();
-                top2categoryCount.Text = aa.ToArray()[1].categoryCount.ToString();
-                top3categoryCount.Text = aa.ToArray()[2].categoryCount.ToString();
+                top1categoryCount.Text = colCodeCounts.ToArray()[0].categoryCount.ToString();
+                top2categoryCount.Text = colCodeCounts.ToArray()[1].categoryCount.ToString();
+                top3categoryCount.Text = colCodeCounts.ToArray()[2].categoryCount.ToString();
             }
 
-            LoggedWorkorders.ItemsSource = a.ToList();
+            LoggedWorkorders.ItemsSource = colNameCounts.ToList();
 
             await Navigation.PopModalAsync();
         }

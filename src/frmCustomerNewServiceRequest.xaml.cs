@@ -144,23 +144,23 @@ namespace GallaTix
                             Label_AssetDescription.IsVisible = true;
                             labelAsset.IsVisible = true;
                             colAssetsClass1 = await oPullService.getAssetscatlog(iBuildingId);
-                            foreach (var category in colAssetsClass1)
+                            foreach (var asset in colAssetsClass1)
                             {
-                                if (Scanresult == category.AssetRegisterCode)
+                                if (Scanresult == asset.AssetRegisterCode)
                                 {
                                     LayoutAsset.IsVisible = true;
-                                    AssetRegisterId = category.AssetRegisterID.ToString();
-                                    Label_AssetDescription.Text = category.Description;
+                                    AssetRegisterId = asset.AssetRegisterID.ToString();
+                                    Label_AssetDescription.Text = asset.Description;
                                     labelAsset.Text = Scanresult;
                                     colcategoryClass1 = await oPullService.getcategoryDetailsByHdCode(ContractCreationId);
                                     if (colcategoryClass1 != null)
                                     {
                                         pickerCategory.Items.Clear();
                                         colcategoryClass1 = colcategoryClass1.OrderBy(q => q.Name).ToArray();
-                                        foreach (var buildings in colcategoryClass1)
+                                        foreach (var category in colcategoryClass1)
                                         {
 
-                                            pickerCategory.Items.Add(buildings.Name);
+                                            pickerCategory.Items.Add(category.Name);
                                         }
 
 
@@ -171,10 +171,10 @@ namespace GallaTix
                                         pickerProblem.Items.Clear();
                                         entryPriority.Text = "";
                                         colproblem = colproblem.OrderBy(q => q.TaskInstructionsName).ToArray();
-                                        foreach (var buildings in colproblem)
+                                        foreach (var problem in colproblem)
                                         {
-                                            pickerProblem.Items.Add(buildings.TaskInstructionsName);
-                                            taskinstructionid = buildings.TaskInstructionsId;
+                                            pickerProblem.Items.Add(problem.TaskInstructionsName);
+                                            taskinstructionid = problem.TaskInstructionsId;
                                         }
 
 
@@ -231,7 +231,7 @@ namespace GallaTix
         }
         public async void ApiCallings()
         {
-            colContractDetails =await oPullService.getContractDetailsInPageLoad(Convert.ToInt32(Common.UserId));
+            colContractDetails =await oPullService.getContractDetailsInPageLoad(Common.UserId);
             if (colContractDetails != null)
             {
                 pickerContract.Items.Clear();
@@ -244,7 +244,7 @@ namespace GallaTix
                         pickerContract.SelectedIndex = 0;
                         var colBuildingsvalues = new ContractAndUserValues();
                         colBuildingsvalues.ContractCreationId = ContractCreationId;
-                        colBuildingsvalues.UserID = Convert.ToInt32(Common.UserId);
+                        colBuildingsvalues.UserID = Common.UserId;
                         colBuildingDetails =await oPushService.GetBuildingDetails(colBuildingsvalues);
                         if (colBuildingDetails != null)
                         {
@@ -263,10 +263,10 @@ namespace GallaTix
                         {
                             pickerCategory.Items.Clear();
                             colcategoryClass1 = colcategoryClass1.OrderBy(q => q.Name).ToArray();
-                            foreach (var buildings in colcategoryClass1)
+                            foreach (var category in colcategoryClass1)
                             {
 
-                                pickerCategory.Items.Add(buildings.Name);
+                                pickerCategory.Items.Add(category.Name);
                             }
 
 
@@ -277,10 +277,10 @@ namespace GallaTix
                             pickerProblem.Items.Clear();
                             entryPriority.Text = "";
                             colproblem = colproblem.OrderBy(q => q.TaskInstructionsName).ToArray();
-                            foreach (var buildings in colproblem)
+                            foreach (var problem in colproblem)
                             {
-                                pickerProblem.Items.Add(buildings.TaskInstructionsName);
-                                taskinstructionid = buildings.TaskInstructionsId;
+                                pickerProblem.Items.Add(problem.TaskInstructionsName);
+                                taskinstructionid = problem.TaskInstructionsId;
                             }
 
 
@@ -311,9 +311,9 @@ namespace GallaTix
                 {
                     if (ContractCode == Contract.ContractCode)
                     {
-                        ContractCreationId =(int)Contract.ContractCreationId;
+                        ContractCreationId = Contract.ContractCreationId;
                         colBuildingsvalues.ContractCreationId = ContractCreationId;
-                        colBuildingsvalues.UserID = Convert.ToInt32(Common.UserId);
+                        colBuildingsvalues.UserID = Common.UserId;
                         colBuildingDetails =await oPushService.GetBuildingDetails(colBuildingsvalues);
                         if (colBuildingDetails != null)
                         {
@@ -334,10 +334,10 @@ namespace GallaTix
                             pickerCategory.Items.Clear();
                             categoryid = 0;
                             colcategoryClass1 = colcategoryClass1.OrderBy(q => q.Name).ToArray();
-                            foreach (var buildings in colcategoryClass1)
+                            foreach (var category in colcategoryClass1)
                             {
 
-                                pickerCategory.Items.Add(buildings.Name);
+                                pickerCategory.Items.Add(category.Name);
                             }
 
 
@@ -387,7 +387,7 @@ namespace GallaTix
                 {
                     if (Locationdata == (Location.FloorName + " - " + Location.RoomDescription + "-" + Location.RoomName))
                     {
-                        Locationid = (int)Location.RoomId;
+                        Locationid = Location.RoomId;
 
                     }
 
@@ -405,16 +405,16 @@ namespace GallaTix
                 {
                     if (Categorydata == Category.Name)
                     {
-                        categoryid = (int)Category.CategoryId;
+                        categoryid = Category.CategoryId;
                         colproblem = await oPullService.getproblembyHdCode(categoryid);
                         if (colproblem != null)
                         {
                             pickerProblem.Items.Clear();
                             problemid = 0;
                             colproblem = colproblem.OrderBy(q => q.TaskInstructionsName).ToArray();
-                            foreach (var buildings in colproblem)
+                            foreach (var problem in colproblem)
                             {
-                                pickerProblem.Items.Add(buildings.TaskInstructionsName);
+                                pickerProblem.Items.Add(problem.TaskInstructionsName);
                             }
 
 
@@ -559,11 +559,11 @@ namespace GallaTix
             oservicerequestdetails.PhoneNo = number;
             oservicerequestdetails.MailTo = Common.Email;
             oservicerequestdetails.ContractCreationId = ContractCreationId;
-            oservicerequestdetails.Building = (int)iBuildingId;
+            oservicerequestdetails.Building = iBuildingId;
             oservicerequestdetails.Room = Locationid;
-            oservicerequestdetails.Category = (int)categoryid;
+            oservicerequestdetails.Category = categoryid;
             oservicerequestdetails.CallerSource = 6;
-            oservicerequestdetails.TaskInstructionId = (object)problemid;
+            oservicerequestdetails.TaskInstructionId = problemid;
             oservicerequestdetails.AssetRegisterID = AssetRegisterId;
             oservicerequestdetails.AssetDescription = Label_AssetDescription.Text;
             oservicerequestdetails.Problem = problemdescription;

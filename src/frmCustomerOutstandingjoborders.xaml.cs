@@ -23,7 +23,7 @@ namespace GallaTix
         LocationDetails[] oLocationDetails;
         public frmCustomerOutstandingjoborders()
 		{
-            Navigation.PushModalAsync(new GallaTix.frmBusy());
+            Navigation.PushModalAsync(new frmBusy());
             InitializeComponent();
 			getoutstandingorders ();
         }
@@ -31,49 +31,49 @@ namespace GallaTix
         {
             try
             {
-                var obj = new PullService();
+                var oPullService = new PullService();
 
-                var oHdLogs = await obj.getHdLogs();
-                var colAllBuildingsClass1 = await obj.getAllBuildings();
-                var colAllLocations = await obj.getAllLocations();
+                var oHdLogs = await oPullService.getHdLogs();
+                var colAllBuildingsClass1 = await oPullService.getAllBuildings();
+                var colAllLocations = await oPullService.getAllLocations();
 
                 if (oHdLogs != null)
                 {
                     List<OutStandingOrders> outstandingorders = new List<OutStandingOrders>();
-                    foreach (HdLogs cat in oHdLogs)
+                    foreach (HdLogs oHdLog in oHdLogs)
                     {
-                        if (cat.Status != "Close")
+                        if (oHdLog.Status != "Close")
                         {
-                            if (cat.ResponseTime > DateTime.Today.AddYears(-10))
+                            if (oHdLog.ResponseTime > DateTime.Today.AddYears(-10))
                             {
-                                var o = new OutStandingOrders();
-                                o.SecurityLogInfoId = cat.SecurityLogInfoId;
-                                o.TaskID = cat.TaskID;
-                                o.ReportedDate = cat.ReportedDate;
-                                o.OnHoldDate = cat.OnHoldDate;
-                                o.RevisedDate = cat.RevisedDate;
+                                var oOutStandingOrder = new OutStandingOrders();
+                                oOutStandingOrder.SecurityLogInfoId = oHdLog.SecurityLogInfoId;
+                                oOutStandingOrder.TaskID = oHdLog.TaskID;
+                                oOutStandingOrder.ReportedDate = oHdLog.ReportedDate;
+                                oOutStandingOrder.OnHoldDate = oHdLog.OnHoldDate;
+                                oOutStandingOrder.RevisedDate = oHdLog.RevisedDate;
                                 
-                                o.Hours = cat.ResponseTime.ToString("HH:mm");
+                                oOutStandingOrder.Hours = oHdLog.ResponseTime.ToString("HH:mm");
 
                               
-                                foreach (var op in colAllBuildingsClass1)
+                                foreach (var oBuilding in colAllBuildingsClass1)
                                 {
-                                    if (cat.Building == op.BuildingId)
+                                    if (oHdLog.Building == oBuilding.BuildingId)
                                     {
-                                        o.BuildingName = op.BuildingName;
+                                        oOutStandingOrder.BuildingName = oBuilding.BuildingName;
                                     }
                                     
                                 }
-                                foreach (var r in colAllLocations)
+                                foreach (var oLocation in colAllLocations)
                                 {
                                    
-                                    if (cat.Room == r.RoomId)
+                                    if (oHdLog.Room == oLocation.RoomId)
                                     {
-                                         o.Location = r.FloorName + " - " + r.RoomDescription + " - " + r.RoomName;
+                                         oOutStandingOrder.Location = oLocation.FloorName + " - " + oLocation.RoomDescription + " - " + oLocation.RoomName;
                                     }
 
                                 }
-                                outstandingorders.Add(o);
+                                outstandingorders.Add(oOutStandingOrder);
                             }
 
                         }
@@ -99,9 +99,9 @@ namespace GallaTix
         }
 		void listWorkOrdersOutstanding_ItemTapped (object sender, ItemTappedEventArgs e)
 		{
-           var Taskid = (sender as ListView).SelectedItem as OutStandingOrders;
+           var oOutStandingOrder = (sender as ListView).SelectedItem as OutStandingOrders;
 
-            string TaskID = Taskid.TaskID.ToString();
+            string TaskID = oOutStandingOrder.TaskID.ToString();
 			string sTempSecurityLogInfoId = ((sender as ListView).SelectedItem as OutStandingOrders).SecurityLogInfoId;
 
             Common.jobCode = sTempSecurityLogInfoId;
@@ -117,7 +117,7 @@ namespace GallaTix
             var RevisedDate = ((sender as ListView).SelectedItem as OutStandingOrders).RevisedDate;
 
 
-            Navigation.PushAsync (new frmOutstandingWorkorderDetails(TaskID, ReportedDate ,Taskid.Hours , JobCode) { Title = "OUTSTANDING JOB DETAILS" });
+            Navigation.PushAsync (new frmOutstandingWorkorderDetails(TaskID, ReportedDate ,oOutStandingOrder.Hours , JobCode) { Title = "OUTSTANDING JOB DETAILS" });
 				
 		}
 

@@ -19,7 +19,7 @@ namespace GallaTix
         public frmCustomerServiceEvaluation()
         {
             InitializeComponent();
-            this.Title = "EVALUATION";            
+            Title = "EVALUATION";            
             ApiCalling();
 
             var tapGestureRecognizer = new TapGestureRecognizer();
@@ -53,7 +53,6 @@ namespace GallaTix
 
         public async void ApiCalling()
         {
-            var oPullService = new PullService();
             var colContractDetails = await oPullService.getContractDetailsInPageLoad(Common.UserId);            
             colHdLogs = await oPullService.getHdLogs();
             colHdLogs = colHdLogs?.OrderByDescending(d => d.CompletedDate).ToArray();

@@ -17,30 +17,29 @@ namespace GallaTix
         int iDaysCount;
         Model.ContractDetails[] colContractDetails;
         Model.GetAllEscalation[] colGetAllEscalation;
-        string parameter_;
-        public frmOutstandingWorkorderDetails(string TaskID, DateTime ResponseTime, string hours,string _parameter)
+        string sContractPrefix;
+        public frmOutstandingWorkorderDetails(string TaskID, DateTime ResponseTime, string hours,string ContractPrefix)
         {
             InitializeComponent();
             sTaskID = TaskID;
             General.Common.TaskId = sTaskID;
             DateResponseTime = ResponseTime;
             hhours = hours;
-            parameter_ = _parameter;
+            sContractPrefix = ContractPrefix;
             ApiCalling();
         }
         public async void ApiCalling()
         {
-            iDaysCount = (DateTime.Now - Convert.ToDateTime(DateResponseTime)).Days;
-            DaysCount.Text = (DateTime.Now - Convert.ToDateTime(DateResponseTime)).Days.ToString();
-            Hours.Text = (DateTime.Now - Convert.ToDateTime(DateResponseTime)).Hours.ToString();
+            iDaysCount = (DateTime.Now - DateResponseTime).Days;
+            DaysCount.Text = (DateTime.Now - DateResponseTime).Days.ToString();
+            Hours.Text = (DateTime.Now - DateResponseTime).Hours.ToString();
             colContractDetails = await oPullService.getContractDetailsInPageLoad(General.Common.UserId);
             foreach (Model.ContractDetails item in colContractDetails)
             {
-                if (parameter_ == item.ContractPrefix)
+                if (sContractPrefix == item.ContractPrefix)
                 {
                     int ContractCreationId = item.ContractCreationId;
-                    Model.GetAllEscalation[] colEscalationById = await oPullService.EscalationById(ContractCreationId);
-                    colGetAllEscalation = colEscalationById;
+                    colGetAllEscalation = await oPullService.EscalationById(ContractCreationId);
                     foreach(Model.GetAllEscalation result in colGetAllEscalation)
                     {
                         if (iDaysCount >= result.NoOfEscalationDays)
@@ -72,10 +71,10 @@ namespace GallaTix
                             LabelAssetRegisterCode.Text = colAssetregcodebyregid.AssetRegisterCode;
 
                         }
-                        Model.LocbyId result1 =await oPullService.getLocName(result.LocDetails);
-                        if (result1 != null)
+                        Model.LocbyId oLocbyId =await oPullService.getLocName(result.LocDetails);
+                        if (oLocbyId != null)
                         {
-                            LabelLoc.Text = result1.LOCName;
+                            LabelLoc.Text = oLocbyId.LOCName;
                         }
                     }
                 }
@@ -86,7 +85,7 @@ namespace GallaTix
             int ContractCreationId = 0;
             foreach (Model.ContractDetails result in colContractDetails)
             {
-                if (parameter_ == result.ContractPrefix)
+                if (sContractPrefix == result.ContractPrefix)
                 {
                     ContractCreationId = result.ContractCreationId;
                     await Navigation.PushAsync(new frmCustomerEscalation(ContractCreationId,iDaysCount));
