@@ -1,11 +1,5 @@
-using GallaTix.Model;
-using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
-using ZXing.Mobile;
-
 namespace GallaTix
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public class Quotes
     {
         public string QuotationCode { get; set; }

@@ -169,13 +169,13 @@ namespace GallaTix
         public async void ApiCalling()
         {
            
-            PullService aiwf = new PullService();
-            colAllAskForQuotes = await aiwf.getAllAskForQuote();
+            PullService oPullService = new PullService();
+            colAllAskForQuotes = await oPullService.getAllAskForQuote();
         }
         public async void Quotescount()
         {
-            PullService aiwf = new PullService();
-            var data = await aiwf.getAllAskForQuote();
+            PullService oPullService = new PullService();
+            var data = await oPullService.getAllAskForQuote();
           
                 if (data != null)
                 {

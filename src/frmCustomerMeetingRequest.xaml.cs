@@ -33,21 +33,20 @@ namespace GallaTix
         }
         public async void DisplayEmployeeNames()
         {
-            ContractDetails[] colcontractdetails = await oPullService.getContractDetailsInPageLoad(Common.UserId);
-            colContractDetails = colcontractdetails;
-            foreach (ContractDetails q in colContractDetails)
+            colContractDetails = await oPullService.getContractDetailsInPageLoad(Common.UserId);
+            foreach (ContractDetails oContract in colContractDetails)
             {
-                pickerContract.Items.Add(q.ContractTitle);
+                pickerContract.Items.Add(oContract.ContractTitle);
             }
         }
         async void Submit_Clicked(object sender, EventArgs e)
         {
-            if (entryIssue.Text == null || entryIssue.Text.ToString().Equals(""))
+            if (entryIssue.Text == null || entryIssue.Text.Equals(""))
             {
                 await DisplayAlert(Common.sApplicationName, "Please Enter Issue", "ok");
                 return;
             }
-            if (sInvityName == null || sInvityName.ToString().Equals(""))
+            if (sInvityName == null || sInvityName.Equals(""))
             {
                 await DisplayAlert(Common.sApplicationName, "Please Select any one Invity.", "OK");
                 return;
@@ -101,16 +100,16 @@ namespace GallaTix
         async void pickerContract_SelectedIndexChanged(object sender, EventArgs e)
         {
             string ContractName = pickerContract.Items[pickerContract.SelectedIndex];
-            foreach (ContractDetails q in colContractDetails)
+            foreach (ContractDetails oContract in colContractDetails)
             {
-                if (ContractName == q.ContractTitle)
+                if (ContractName == oContract.ContractTitle)
                 {
                     pickerInvites.Items.Clear();
                     sInvityName = "";
-                    colGetAllEscalation = await oPullService.EscalationById(q.ContractCreationId);
-                    foreach(GetAllEscalation wp in colGetAllEscalation)
+                    colGetAllEscalation = await oPullService.EscalationById(oContract.ContractCreationId);
+                    foreach(GetAllEscalation oEscalation in colGetAllEscalation)
                     {
-                        pickerInvites.Items.Add(wp.ESCName + " - " +wp.ESCDesignation);
+                        pickerInvites.Items.Add(oEscalation.ESCName + " - " +oEscalation.ESCDesignation);
                     }
                 }
             }
@@ -121,11 +120,11 @@ namespace GallaTix
             if (pickerInvites.SelectedIndex >= 0)
             {
                 string sesc = pickerInvites.Items[pickerInvites.SelectedIndex];
-                foreach (GetAllEscalation p in colGetAllEscalation)
+                foreach (GetAllEscalation oEscalation in colGetAllEscalation)
                 {
-                    if(sesc == (p.ESCName + " - " + p.ESCDesignation))
+                    if(sesc == (oEscalation.ESCName + " - " + oEscalation.ESCDesignation))
                     {
-                        sInvityName = p.ESCName;
+                        sInvityName = oEscalation.ESCName;
                     }
                 }
             }

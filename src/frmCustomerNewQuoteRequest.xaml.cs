@@ -48,12 +48,10 @@ namespace GallaTix
                 foreach (ContractDetails objContractDetails in colContractDets)
                 {
                   
-                    ContractAndUserValues oContractAndUserValues = null;
-                    BuildingDetails[] colBuilding = null;
-                    oContractAndUserValues = new ContractAndUserValues();
+                    ContractAndUserValues oContractAndUserValues = new ContractAndUserValues();
                     oContractAndUserValues.ContractCreationId = objContractDetails.ContractCreationId;
-                    oContractAndUserValues.UserID = Convert.ToInt32(Common.UserId);
-                    colBuilding = await oPushService.GetBuildingDetails(oContractAndUserValues);
+                    oContractAndUserValues.UserID = Common.UserId;
+                    BuildingDetails[] colBuilding = await oPushService.GetBuildingDetails(oContractAndUserValues);
                     colBuildingDetails = colBuilding;
                     if (colBuildingDetails != null)
                     {

@@ -141,8 +141,8 @@ namespace GallaTix
             Layout14days.GestureRecognizers.Add(gesture14days);
 
             //ThirDays click handle
-            var gesture3days = new TapGestureRecognizer();
-            gesture3days.Tapped += (s, e) =>
+            var gesture30days = new TapGestureRecognizer();
+            gesture30days.Tapped += (s, e) =>
             {
                 if (colAllAskForQuotes == null)
                     return;
@@ -175,7 +175,7 @@ namespace GallaTix
                     listAskForQuote.IsVisible = true;
                 }
             };
-            Layout30days.GestureRecognizers.Add(gesture3days);
+            Layout30days.GestureRecognizers.Add(gesture30days);
 
         }
         public async void ApiCalling()
