@@ -18,7 +18,7 @@ namespace GallaTix
         {
             try
             {
-                if (entryStaffId.Text == null || entryStaffId.Text.ToString().Equals(""))
+                if (entryStaffId.Text == null || entryStaffId.Text.Equals(""))
                 {
                     await DisplayAlert(General.Common.sApplicationName, "Please enter Staff ID.", "OK");
                     entryStaffId.Focus();
@@ -30,12 +30,12 @@ namespace GallaTix
                     dateofEmployee.Focus();
                     return;
                 }
-                SPResouce colResouce = new SPResouce();
-                colResouce.EmployeeCode = entryStaffId.Text;
-                colResouce.EmployeeDOB = dateofEmployee.Date;
+                SPResouce oSPResouce = new SPResouce();
+                oSPResouce.EmployeeCode = entryStaffId.Text;
+                oSPResouce.EmployeeDOB = dateofEmployee.Date;
                 await Navigation.PushModalAsync(new frmBusy());
-                var colLogin = await pushService.getLogin(colResouce);
-                if (colLogin.Message == "Success")
+                var oSaveSuccess = await pushService.getLogin(oSPResouce);
+                if (oSaveSuccess.Message == "Success")
                 {
                     Application.Current.MainPage =new frmUserType();
                 }

@@ -32,7 +32,6 @@ namespace GallaTix
 			labelStaffId.Text = Resouce.LanguageResource.strStaffID;
 			LabelMobileNo.Text = Resouce.LanguageResource.strMobile;
 			labelDateofBirth.Text = Resouce.LanguageResource.strDOB;
-			labelDateofBirth.Text = Resouce.LanguageResource.strDOB;
 			labelCountry.Text = Resouce.LanguageResource.strCountry;
 			labelSector.Text = Resouce.LanguageResource.strSector;
 			labelIssue.Text = Resouce.LanguageResource.strIssue;

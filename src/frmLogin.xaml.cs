@@ -23,14 +23,14 @@ namespace GallaTix
         private async void Login_Clicked(object sender, EventArgs e)
         {
             await Navigation.PushModalAsync(new frmBusy());
-            if (entryUserName.Text == null || entryUserName.Text.ToString().Equals(""))
+            if (entryUserName.Text == null || entryUserName.Text.Equals(""))
             {
                 await Navigation.PopModalAsync();
                 await DisplayAlert(General.Common.sApplicationName, "Please enter UserName.", "OK");
                 entryUserName.Focus();
                 return;
             }
-            else if (entryPassword.Text == null || entryPassword.Text.ToString().Equals(""))
+            else if (entryPassword.Text == null || entryPassword.Text.Equals(""))
             {
                 await Navigation.PopModalAsync();
               await  DisplayAlert(General.Common.sApplicationName, "Please enter Password.", "OK");
@@ -38,12 +38,12 @@ namespace GallaTix
                 return;
             }
 
-            LoginDetails oLoginREqust = new LoginDetails();
-            oLoginREqust.LoginName = entryUserName.Text;
-            oLoginREqust.Password = entryPassword.Text;
+            LoginDetails oLoginRequest = new LoginDetails();
+            oLoginRequest.LoginName = entryUserName.Text;
+            oLoginRequest.Password = entryPassword.Text;
 
             PushService oPush = new PushService();
-            LoginStatus oLoginStatus = await oPush.pushLoginDetails(oLoginREqust);
+            LoginStatus oLoginStatus = await oPush.pushLoginDetails(oLoginRequest);
             if (oLoginStatus != null)
             {
                 if (oLoginStatus.Message == "Success")
