@@ -19,6 +19,7 @@ namespace GallaTix.Services
 
     class PullService
     {
+        static readonly System.Net.Http.HttpClient client = new System.Net.Http.HttpClient();
         public  async Task<WorkOrderDetails> getWorkOrders(int WorkRegId)
         {
             WorkOrderDetails oWorkOrderDetails = null;
@@ -26,8 +27,8 @@ namespace GallaTix.Services
             {
 
 
-                var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/TechnicianWorkDetails/GetdetailsbyID/" + WorkRegId);
+                response.EnsureSuccessStatusCode();
 
                 oWorkOrderDetails = JsonConvert.DeserializeObject<WorkOrderDetails>(response.Content.ReadAsStringAsync().Result);
             }
@@ -41,8 +42,8 @@ namespace GallaTix.Services
             UserTypes[] oUserTypes = null;
             try
             {
-                var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/User/GetAllUserTypes");
+                response.EnsureSuccessStatusCode();
 
                 oUserTypes = JsonConvert.DeserializeObject<UserTypes[]>(response.Content.ReadAsStringAsync().Result);
             }
@@ -59,8 +60,8 @@ namespace GallaTix.Services
             {
 
 
-                var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/helpdesk/gethelpdeskcalllogUserID/" + General.Common.UserId);
+                response.EnsureSuccessStatusCode();
 
                 oHdLogs = JsonConvert.DeserializeObject<HdLogs[]>(response.Content.ReadAsStringAsync().Result);
             }
@@ -78,8 +79,8 @@ namespace GallaTix.Services
             {
 
 
-                var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/MiniHelpdesk/GetContractAll/" + userId);
+                response.EnsureSuccessStatusCode();
 
                 oContractDetails = JsonConvert.DeserializeObject<ContractDetails[]>(response.Content.ReadAsStringAsync().Result);
             }
@@ -97,8 +98,8 @@ namespace GallaTix.Services
             {
 
 
-                var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/MiniHelpdesk/GetByIdLocations/" + Buildingid);
+                response.EnsureSuccessStatusCode();
 
                 oLocationDetails = JsonConvert.DeserializeObject<LocationDetails[]>(response.Content.ReadAsStringAsync().Result);
             }
@@ -117,8 +118,8 @@ namespace GallaTix.Services
             {
 
 
-                var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/MiniHelpdesk/GetAllLOC/" + LOCId);
+                response.EnsureSuccessStatusCode();
 
                 oLocbyId = JsonConvert.DeserializeObject<LocbyId>(response.Content.ReadAsStringAsync().Result);
             }
@@ -136,8 +137,8 @@ namespace GallaTix.Services
             {
 
 
-                var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/MiniHelpdesk/GetBYBuildingIDBuildings/" + BuildingId);
+                response.EnsureSuccessStatusCode();
 
                 oBuildingDetails = JsonConvert.DeserializeObject<BuildingDetails>(response.Content.ReadAsStringAsync().Result);
             }
@@ -156,8 +157,8 @@ namespace GallaTix.Services
             {
 
 
-                var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/MiniHelpdesk/GetByRoomIDRooms/" + LocationId);
+                response.EnsureSuccessStatusCode();
 
                 oLocationDetails = JsonConvert.DeserializeObject<LocationDetails[]>(response.Content.ReadAsStringAsync().Result);
             }
@@ -175,8 +176,8 @@ namespace GallaTix.Services
             {
 
 
-                var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/MiniHelpdesk/GetAllCategories");
+                response.EnsureSuccessStatusCode();
 
                 ocategory = JsonConvert.DeserializeObject<categoryClass1[]>(response.Content.ReadAsStringAsync().Result);
             }
@@ -195,8 +196,8 @@ namespace GallaTix.Services
             {
 
 
-                var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/MiniHelpdesk/GetCategoryByContractID/" + ContractId);
+                response.EnsureSuccessStatusCode();
 
                 oCategoryHdCode = JsonConvert.DeserializeObject<categoryClass1[]>(response.Content.ReadAsStringAsync().Result);
             }
@@ -216,8 +217,8 @@ namespace GallaTix.Services
             {
 
 
-                var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/MiniHelpdesk/GetByIdTaskInstructions/" + CategoryId);
+                response.EnsureSuccessStatusCode();
 
                 oProblemClass1 = JsonConvert.DeserializeObject<ProblemClass1[]>(response.Content.ReadAsStringAsync().Result);
             }
@@ -236,8 +237,8 @@ namespace GallaTix.Services
             {
 
 
-                var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/ItemCategories/GetAllItemCategoriesRecords");
+                response.EnsureSuccessStatusCode();
 
                 oQuoteCategories = JsonConvert.DeserializeObject<QuoteCategories[]>(response.Content.ReadAsStringAsync().Result);
             }
@@ -256,8 +257,8 @@ namespace GallaTix.Services
             {
 
 
-                var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/Items/GetItemsByCategory/" + CategoryId);
+                response.EnsureSuccessStatusCode();
 
                 oQuoteItems = JsonConvert.DeserializeObject<QuoteItems[]>(response.Content.ReadAsStringAsync().Result);
             }
@@ -276,8 +277,8 @@ namespace GallaTix.Services
             {
 
 
-                var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/AssetRegister/getByBuildingIDAssetDetails/" + BuildingID);
+                response.EnsureSuccessStatusCode();
 
                 oAssetsClass1 = JsonConvert.DeserializeObject<AssetsClass1[]>(response.Content.ReadAsStringAsync().Result);
             }
@@ -296,8 +297,8 @@ namespace GallaTix.Services
             {
 
 
-                var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/MiniHelpdesk/GetBYBuildingIDBuildings/" + BuildingID);
+                response.EnsureSuccessStatusCode();
 
                 oBuildNamebyId = JsonConvert.DeserializeObject<BuildNamebyId>(response.Content.ReadAsStringAsync().Result);
             }
@@ -315,8 +316,8 @@ namespace GallaTix.Services
             {
 
 
-                var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/helpdesk/getallquotes");
+                response.EnsureSuccessStatusCode();
 
                 oAllAskForQuotes = JsonConvert.DeserializeObject<AllAskForQuotes[]>(response.Content.ReadAsStringAsync().Result);
             }
@@ -335,8 +336,8 @@ namespace GallaTix.Services
             {
 
 
-                var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "/api/MiniHelpdesk/GetAllLOC");
+                response.EnsureSuccessStatusCode();
 
                 oLocClass1 = JsonConvert.DeserializeObject<LocClass1[]>(response.Content.ReadAsStringAsync().Result);
             }
@@ -355,8 +356,8 @@ namespace GallaTix.Services
             {
 
 
-                var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "/api/MiniHelpdesk/GetAllBuildingLocationForStore");
+                response.EnsureSuccessStatusCode();
 
                 ostoreClass1 = JsonConvert.DeserializeObject<storeClass1[]>(response.Content.ReadAsStringAsync().Result);
             }
@@ -375,8 +376,8 @@ namespace GallaTix.Services
             {
 
 
-                var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "/api/MiniHelpdesk/GetAllBuildings");
+                response.EnsureSuccessStatusCode();
 
                 oAllBuildingsClass1 = JsonConvert.DeserializeObject<BuildingDetails[]>(response.Content.ReadAsStringAsync().Result);
             }
@@ -395,8 +396,8 @@ namespace GallaTix.Services
             {
 
 
-                var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "/api/MiniHelpdesk/GetAllTaskInstructions");
+                response.EnsureSuccessStatusCode();
 
                 oAllProblemsClass1 = JsonConvert.DeserializeObject<AllProblemsClass1[]>(response.Content.ReadAsStringAsync().Result);
             }
@@ -415,8 +416,8 @@ namespace GallaTix.Services
             {
 
 
-                var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/MiniHelpdesk/GetByQRCodeContractBuildingRoom/" + QRCode);
+                response.EnsureSuccessStatusCode();
 
                 oAssetcodebyscan = JsonConvert.DeserializeObject<Assetcodebyscan>(response.Content.ReadAsStringAsync().Result);
             }
@@ -434,8 +435,8 @@ namespace GallaTix.Services
             try
             {
 
-                var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/helpdesk/getHDcodePrefix/" + ContractCreationId);
+                response.EnsureSuccessStatusCode();
 
                 oJobNo = JsonConvert.DeserializeObject<JobNo>(response.Content.ReadAsStringAsync().Result);
             }
@@ -453,8 +454,8 @@ namespace GallaTix.Services
             try
             {
 
-                var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/RequestforMeeting/GetRequestforMeetingPrefix");
+                response.EnsureSuccessStatusCode();
 
                 oReferenceNum = JsonConvert.DeserializeObject<ReferenceNum>(response.Content.ReadAsStringAsync().Result);
             }
@@ -471,8 +472,8 @@ namespace GallaTix.Services
             PrefixAskForQuote oPrefixAskForQuote = null;
             try
             {
-                var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/helpdesk/getRequestForQuotePrefix");
+                response.EnsureSuccessStatusCode();
 
                 oPrefixAskForQuote = JsonConvert.DeserializeObject<PrefixAskForQuote>(response.Content.ReadAsStringAsync().Result);
             }
@@ -491,8 +492,8 @@ namespace GallaTix.Services
             {
 
 
-                var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/helpdesk/getsinglequote/" + quoteid.ToString());
+                response.EnsureSuccessStatusCode();
 
                 oAllAskForQuotes = JsonConvert.DeserializeObject<AllAskForQuotes>(response.Content.ReadAsStringAsync().Result);
             }
@@ -511,8 +512,8 @@ namespace GallaTix.Services
             {
 
 
-                var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/Callersource/GetAllCallersource");
+                response.EnsureSuccessStatusCode();
 
                 oCallerSource = JsonConvert.DeserializeObject<CallerSource[]>(response.Content.ReadAsStringAsync().Result);
             }
@@ -529,8 +530,8 @@ namespace GallaTix.Services
             AllPriorities[] colAllPriorities = null;
             try
             {
-                var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/MiniHelpdesk/GetAllPriorities");
+                response.EnsureSuccessStatusCode();
 
                 colAllPriorities = JsonConvert.DeserializeObject<AllPriorities[]>(response.Content.ReadAsStringAsync().Result);
             }
@@ -546,8 +547,8 @@ namespace GallaTix.Services
             {
 
 
-                var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/EvalateService/GetEvalateServicePrefex");
+                response.EnsureSuccessStatusCode();
 
                 oEvaluationServiceId = JsonConvert.DeserializeObject<EvaluationServiceId>(response.Content.ReadAsStringAsync().Result);
             }
@@ -563,8 +564,8 @@ namespace GallaTix.Services
             Assetregcodebyregid oAssetregcodebyregid = null;
             try
             {
-                var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/AssetRegister/getByAssetDetails/" + AssetRegisterID);
+                response.EnsureSuccessStatusCode();
 
                 oAssetregcodebyregid = JsonConvert.DeserializeObject<Assetregcodebyregid>(response.Content.ReadAsStringAsync().Result);
             }
@@ -578,8 +579,8 @@ namespace GallaTix.Services
             AssetDetails[] colAssetDetails = null;
             try
             {
-                var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/AssetRegister/getAllAssetRegisterDetails");
+                response.EnsureSuccessStatusCode();
 
                 colAssetDetails = JsonConvert.DeserializeObject<AssetDetails[]>(response.Content.ReadAsStringAsync().Result);
             }
@@ -595,8 +596,8 @@ namespace GallaTix.Services
             {
 
 
-                var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/ContractEscalation/getContractEscalationinfo/" + ContractCreationId);
+                response.EnsureSuccessStatusCode();
 
                 oGetAllEscalation = JsonConvert.DeserializeObject<GetAllEscalation[]>(response.Content.ReadAsStringAsync().Result);
             }
@@ -612,8 +613,8 @@ namespace GallaTix.Services
             BuildingDetails[] colAllBuildings = null;
             try
             {
-                var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/Contract/getContractWiseBuildingsinfo/" + iContractId);
+                response.EnsureSuccessStatusCode();
 
                 colAllBuildings = JsonConvert.DeserializeObject<BuildingDetails[]>(response.Content.ReadAsStringAsync().Result);
             }
@@ -627,8 +628,8 @@ namespace GallaTix.Services
             AllLocations[] colAllLocations = null;
             try
             {
-                var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/MiniHelpdesk/GetAllLocations");
+                response.EnsureSuccessStatusCode();
 
                 colAllLocations = JsonConvert.DeserializeObject<AllLocations[]>(response.Content.ReadAsStringAsync().Result);
             }
@@ -643,8 +644,8 @@ namespace GallaTix.Services
             SPResouce[] colSPResouce = null;
             try
             {
-                var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/Helpdesk/GetAllSPResources");
+                response.EnsureSuccessStatusCode();
 
                 colSPResouce = JsonConvert.DeserializeObject<SPResouce[]>(response.Content.ReadAsStringAsync().Result);
             }
@@ -658,8 +659,8 @@ namespace GallaTix.Services
             R_TaskPriorities[] r_TaskPriorities = null;
             try
             {
-                var client = new System.Net.Http.HttpClient();
                 var response = await client.GetAsync(General.Common.gZENNETRA_URl + "api/MiniHelpdesk/GetAllPriorities");
+                response.EnsureSuccessStatusCode();
 
                 r_TaskPriorities = JsonConvert.DeserializeObject<R_TaskPriorities[]>(response.Content.ReadAsStringAsync().Result);
             }

@@ -14,12 +14,12 @@ namespace GallaTix.Services
 {
     class PushService
     {
+        static readonly HttpClient client = new HttpClient();
         public async Task<LoginStatus> pushLoginDetails(Model.LoginDetails oLoginDetails)
         {
             LoginStatus oLoginStatus = null;
             try
             {
-                HttpClient client = new HttpClient();
                 StringContent queryString = new StringContent(JsonConvert.SerializeObject(oLoginDetails),
                                                     Encoding.UTF8, "application/json");
                 HttpResponseMessage response = await client.PostAsync(Common.gZENNETRA_URl + "api/Login/loginSubmit", queryString);
@@ -36,7 +36,6 @@ namespace GallaTix.Services
             ImageUpload oImageUploadStatus = null;
             try
             {
-                HttpClient client = new HttpClient();
                 StringContent queryString = new StringContent(JsonConvert.SerializeObject(oImageUpload),
                                                     Encoding.UTF8, "application/json");
                 HttpResponseMessage response = await client.PostAsync(Common.gZENNETRA_URl + "api/uploadfile", queryString);
@@ -53,7 +52,6 @@ namespace GallaTix.Services
             BuildingDetails[] oBuildingDetails = null;
             try
             {
-                HttpClient client = new HttpClient();
                 StringContent queryString = new StringContent(JsonConvert.SerializeObject(oContractAndUserValues),
                                                     Encoding.UTF8, "application/json");
                 HttpResponseMessage response = await client.PostAsync(Common.gZENNETRA_URl + "api/MiniHelpdesk/GetByIdBuildings", queryString);
@@ -70,7 +68,6 @@ namespace GallaTix.Services
             SaveRequestForQuote oSaveRequestForQuote = null;
             try
             {
-                HttpClient client = new HttpClient();
                 StringContent queryString = new StringContent(JsonConvert.SerializeObject(oRequestForQuote),
                                                     Encoding.UTF8, "application/json");
                 HttpResponseMessage response = await client.PostAsync(Common.gZENNETRA_URl + "api/helpdesk/saverequestforquote", queryString);
@@ -87,7 +84,6 @@ namespace GallaTix.Services
             SaveRequestForMeeting oSaveRequestForMeeting = null;
             try
             {
-                HttpClient client = new HttpClient();
                 StringContent queryString = new StringContent(JsonConvert.SerializeObject(oInvitees),
                                                     Encoding.UTF8, "application/json");
                 HttpResponseMessage response = await client.PostAsync(Common.gZENNETRA_URl + "api/RequestforMeeting/Savevalues", queryString);
@@ -104,7 +100,6 @@ namespace GallaTix.Services
             EvaluateServiceStatus oEvaluateServiceStatus = null;
             try
             {
-                HttpClient client = new HttpClient();
                 StringContent queryString = new StringContent(JsonConvert.SerializeObject(oEvaluateServiceDetails),
                                                     Encoding.UTF8, "application/json");
                 HttpResponseMessage response = await client.PostAsync(Common.gZENNETRA_URl + "api/EvalateService/EvalateServiceData", queryString);
@@ -121,7 +116,6 @@ namespace GallaTix.Services
             ServiceRequestStatus oServiceRequestStatus = null;
             try
             {
-                HttpClient client = new HttpClient();
                 StringContent queryString = new StringContent(JsonConvert.SerializeObject(oServiceRequestDetails),
                                                     Encoding.UTF8, "application/json");
                 HttpResponseMessage response = await client.PostAsync(Common.gZENNETRA_URl + "api/helpdesk/savehelpdeskcalllog", queryString);
@@ -138,7 +132,6 @@ namespace GallaTix.Services
             ServiceRequestStatus oServiceRequestStatus = null;
             try
             {
-                HttpClient client = new HttpClient();
                 StringContent queryString = new StringContent(JsonConvert.SerializeObject(oServiceRequestDetails),
                                                     Encoding.UTF8, "application/json");
                 HttpResponseMessage response = await client.PostAsync(Common.gZENNETRA_URl + "api/MultiLanguageHelpdeskCalLogController/SaveMultiLanguageHelpdeskCalLog", queryString);
@@ -155,7 +148,6 @@ namespace GallaTix.Services
             RegistrationSaveStatus oRegistrationSaveStatus = null;
             try
             {
-                HttpClient client = new HttpClient();
                 StringContent queryString = new StringContent(JsonConvert.SerializeObject(oRegistrationSave),
                                                     Encoding.UTF8, "application/json");
                 HttpResponseMessage response = await client.PostAsync(Common.gZENNETRA_URl + "api/CustmerRegistrationDetails/SaveCustmerRegistrationDetails", queryString);
@@ -172,7 +164,6 @@ namespace GallaTix.Services
             SaveSuccess oSuggestionSave = null;
             try
             {
-                HttpClient client = new HttpClient();
                 StringContent queryString = new StringContent(JsonConvert.SerializeObject(oSuggestion),
                                                     Encoding.UTF8, "application/json");
                 HttpResponseMessage response = await client.PostAsync(Common.gZENNETRA_URl + "api/SuggestionDetails/SaveSuggestionDetails", queryString);
@@ -189,7 +180,6 @@ namespace GallaTix.Services
             SaveSuccess oSaveSuccess = null;
             try
             {
-                HttpClient client = new HttpClient();
                 StringContent queryString = new StringContent(JsonConvert.SerializeObject(oForgotDetails),
                                                     Encoding.UTF8, "application/json");
                 HttpResponseMessage response = await client.PostAsync(Common.gZENNETRA_URl + "api/ForgotPassword/ForgotPasswordCrateMailNotification", queryString);
@@ -206,7 +196,6 @@ namespace GallaTix.Services
             SaveSuccess oSaveSuccess = null;
             try
             {
-                HttpClient client = new HttpClient();
                 StringContent queryString = new StringContent(JsonConvert.SerializeObject(oLanguageTabel),
                                                     Encoding.UTF8, "application/json");
                 HttpResponseMessage response = await client.PostAsync(Common.gZENNETRA_URl + "api/Languages/SaveLanguagesinfo ", queryString);
@@ -225,7 +214,6 @@ namespace GallaTix.Services
             try
             {
 
-                HttpClient client = new HttpClient();
 
                 StringContent queryString = new StringContent(JsonConvert.SerializeObject(sPResouce),
                                                     Encoding.UTF8, "application/json");
@@ -253,7 +241,6 @@ namespace GallaTix.Services
             SaveSuccess oSaveSuccess = null;
             try
             {
-                HttpClient client = new HttpClient();
                 StringContent queryString = new StringContent(JsonConvert.SerializeObject(email),
                                                     Encoding.UTF8, "application/json");
                 HttpResponseMessage response = await client.PostAsync(Common.gZENNETRA_URl + "api/ContractEscalation/EscalationCrateMailNotification", queryString);

@@ -55,11 +55,15 @@ namespace GallaTix.Tests
                 await oFailing.DisposeAsync();
         }
 
-        // Points the app at a back end that answers every call with the same body, as a failing server does.
-        protected async Task Answering(string body)
+        // Points the app at a back end that answers every call with the same status and body, as a failing server does.
+        protected async Task Answering(string body, int status = 200)
         {
             oFailing = WebApplication.Create(new[] { "--urls", "http://127.0.0.1:0", "--Logging:LogLevel:Default", "Warning" });
-            oFailing.Run(context => context.Response.WriteAsync(body));
+            oFailing.Run(context =>
+            {
+                context.Response.StatusCode = status;
+                return context.Response.WriteAsync(body);
+            });
             await oFailing.StartAsync();
             Common.gZENNETRA_URl = oFailing.Urls.First() + "/";
         }

@@ -231,6 +231,13 @@ namespace GallaTix.Tests
             Assert.Equal(new[] { "MT1 - Marina Tower 1", "MT2 - Marina Tower 2" }, await Items(oRequest, "pickerbuilding", 2));
             Assert.Equal(0, oRequest.FindByName<Picker>("pickerContract").SelectedIndex);
 
+            await Answering("{\"Message\":\"An error has occurred.\"}", 500);
+            await Tap(oRequest, "Scan");
+            Assert.False(await Crashed());
+            Assert.True(oRequest.FindByName<Picker>("pickerContract").IsVisible);
+            Assert.False(oRequest.FindByName<Label>("labelContract").IsVisible);
+
+            Common.gZENNETRA_URl = sBackEnd;
             await Tap(oRequest, "Scan");
             Assert.Equal("Lighting panel", await Until(() => oRequest.FindByName<Label>("Label_AssetDescription").Text, s => s == "Lighting panel"));
             Assert.Equal("C-MAR", await Text(oRequest, "labelContract"));
