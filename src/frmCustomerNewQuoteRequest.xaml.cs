@@ -87,11 +87,10 @@ namespace GallaTix
                     iBuildingId = building.BuildingId;
 
                     colLocationDetails = await oPullService.getLocationDetailsInPageLoad(iBuildingId);
+                    pickerLocation.Items.Clear();
+                    Locationname = string.Empty;
                     if (colLocationDetails != null)
                     {
-                        pickerLocation.Items.Clear();
-                        Locationname = string.Empty;
-
                         colLocationDetails = colLocationDetails.OrderBy(q => q.FloorName).ToArray();
                         foreach (LocationDetails objLocationDetails in colLocationDetails)
                         {
@@ -163,6 +162,7 @@ namespace GallaTix
             r_HD_Itemquote.CreatedDate1 = DateTime.Now;
             r_HD_Itemquote.ModifiedBy1 = null;
             r_HD_Itemquote.ModifiedDate1 = null;
+            listR_HD_Itemquote.Clear();
             listR_HD_Itemquote.Add(r_HD_Itemquote);
 
             requestforquote.R_HD_AskForQuote = r_HD_Askforquote;
@@ -179,6 +179,10 @@ namespace GallaTix
                 {
                     await DisplayAlert(Common.sApplicationName, response.Message, "OK");
                 }
+            }
+            else
+            {
+                await DisplayAlert(Common.sApplicationName, "Something went wrong, Try again.", "OK");
             }
         }
     }

@@ -143,6 +143,7 @@ namespace GallaTix.Server
             app.MapPost("api/helpdesk/saverequestforquote", (JsonObject request) =>
             {
                 var quote = request["R_HD_AskForQuote"].Deserialize<Quote>(Options);
+                quote.ItemQuotes = request["R_HD_ItemQuote"].Deserialize<List<JsonObject>>(Options);
                 quote.QuoteID = data.Quotes.Max(q => q.QuoteID) + 1;
                 quote.QuotationCode = $"RFQ-{quote.QuoteID:D4}";
                 quote.Status = "New";
@@ -331,6 +332,7 @@ namespace GallaTix.Server
         public string QuoteFor { get; set; }
         public int? BuildingId { get; set; }
         public int? RoomId { get; set; }
+        public List<JsonObject> ItemQuotes { get; set; }
         public int? DaysAgo { get; set; }
     }
 }

@@ -67,8 +67,22 @@ namespace GallaTix.Tests
             Assert.False(Printed("STORED"));
 
             await Enter(oRequest, "RequestEditor", "Paint the lobby walls");
+            Common.gZENNETRA_URl = Unreachable;
+            await Choose(oRequest, "pickerBuilding", "MT2 - Marina Tower 2");
+            await Until(() => oRequest.FindByName<Picker>("pickerLocation").Items.Count == 0);
+            await Click(oRequest, "Submit");
+            await Alert(sIncomplete);
+
+            Common.gZENNETRA_URl = sBackEnd;
+            await Choose(oRequest, "pickerBuilding", "MT1 - Marina Tower 1");
+            await Choose(oRequest, "pickerLocation", "Ground - Main-Lobby");
+            Common.gZENNETRA_URl = Unreachable;
+            await Click(oRequest, "Submit");
+            await Alert("Something went wrong, Try again.");
+            Common.gZENNETRA_URl = sBackEnd;
             await Click(oRequest, "Submit");
             string sQuote = await Stored("quote request");
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(sQuote, "\"ItemId\""));
             Assert.Contains("\"QuotationCode\":\"RFQ-0010\"", sQuote);
             Assert.Contains("\"Status\":\"New\"", sQuote);
             Assert.Contains("\"CreatedBy\":101", sQuote);
