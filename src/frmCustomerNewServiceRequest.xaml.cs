@@ -358,10 +358,10 @@ namespace GallaTix
                     {
                         iBuildingId = Buildings.BuildingId;
                         colLocationDetails = await oPullService.getLocationDetailsInPageLoad(iBuildingId);
+                        pickerLocation.Items.Clear();
+                        Locationid = 0;
                         if (colLocationDetails != null)
                         {
-                            pickerLocation.Items.Clear();
-                            Locationid = 0;
                             colLocationDetails = colLocationDetails.OrderBy(q => q.FloorName).ToArray();
                             foreach (var Location in colLocationDetails)
                             {

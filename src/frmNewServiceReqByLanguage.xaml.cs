@@ -114,12 +114,11 @@ namespace GallaTix
                     {
                         iBuildingId = oBuilding.BuildingId;
                         colLocationDetails = await oPullService.getLocationDetailsInPageLoad(iBuildingId);
-
+                        pickerLocation.Items.Clear();
+                        Locationid = 0;
                         if (colLocationDetails != null)
                         {
                             colLocationDetails = colLocationDetails.OrderBy(q => q.FloorName).ToArray();
-                            pickerLocation.Items.Clear();
-                            Locationid = 0;
                             foreach (LocationDetails oLocation in colLocationDetails)
                             {
                                 pickerLocation.Items.Add(oLocation.FloorName + " - " + oLocation.RoomDescription + "-" + oLocation.RoomName);
@@ -145,7 +144,7 @@ namespace GallaTix
                     }
                 }
             }
-            else
+            else if (colLocationDetails == null)
             {
                 await DisplayAlert("No Network!", "Please Check your internet Connection", "Ok");
             }
