@@ -19,7 +19,7 @@ namespace GallaTix
         int iCompletedsixty = 0;
         HdLogs[] oHdLogs;
         //To Show the Completed Orders
-        CompletdOrders[] oCompletdOrders;
+        ObservableCollection<CompletdOrders> oCompletdOrders;
         public class CompletdOrders
         {
             public string BuildingName { get; set; }
@@ -51,7 +51,7 @@ namespace GallaTix
             HdLogs[] oHdLogs = await pullService.getHdLogs();
             if (oHdLogs != null)
             {
-                ObservableCollection<CompletdOrders> oCompletdOrders = new ObservableCollection<CompletdOrders>();
+                oCompletdOrders = new ObservableCollection<CompletdOrders>();
                 foreach (HdLogs hdLogs in oHdLogs)
                 {
                     if ((hdLogs.Status == "Close") && hdLogs.ResponseTime > System.DateTime.Today.AddDays(-7))
@@ -63,6 +63,7 @@ namespace GallaTix
 
                         //Get Location Details
                         oLocationDetails = await pullService.getLocationsDetailsByHdCode(hdLogs.Room);
+                        LocDetails = string.Empty;
                         foreach (var loc in oLocationDetails)
                         {
                             LocDetails = loc.FloorName + " - " + loc.RoomDescription + "-" + loc.RoomName;

@@ -135,6 +135,10 @@ namespace GallaTix
                 }
 
             }
+            else
+            {
+                await DisplayAlert(Common.sApplicationName, "Something went wrong, Try again.", "OK");
+            }
         }
     }
 }

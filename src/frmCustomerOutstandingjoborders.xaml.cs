@@ -93,6 +93,7 @@ namespace GallaTix
 
             catch (Exception)
             {
+                await DisplayAlert(Common.sApplicationName, "Something went wrong.", "Ok");
             }
 
             await Navigation.PopModalAsync();

@@ -121,6 +121,14 @@ namespace GallaTix
                     await DisplayAlert(Common.sApplicationName, "Thank you for your Feedback.", "OK");
                     await Navigation.PopAsync();
                 }
+                else
+                {
+                    await DisplayAlert(Common.sApplicationName, Result.Message, "OK");
+                }
+            }
+            else
+            {
+                await DisplayAlert(Common.sApplicationName, "Something went wrong, Try again.", "OK");
             }
         }
     }

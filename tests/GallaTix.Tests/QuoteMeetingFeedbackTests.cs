@@ -186,6 +186,10 @@ namespace GallaTix.Tests
                 await Tap(oEvaluation, "ratingBackground");
                 Assert.Equal(dRotation, await Until(() => oNeedle.Rotation, r => true));
             }
+            Common.gZENNETRA_URl = Unreachable;
+            await Click(oEvaluation, "Submit");
+            await Alert("Something went wrong, Try again.");
+            Common.gZENNETRA_URl = sBackEnd;
             await Click(oEvaluation, "Submit");
 
             string sEvaluation = await Stored("service evaluation");

@@ -140,6 +140,9 @@ namespace GallaTix.Tests
             var colLevels = await Until(() => Rows(oEscalation.FindByName<ListView>("listEscalations")).Cast<Model.GetAllEscalation>().ToArray(), r => r.Length > 0);
             Assert.Equal("Rami Khoury", Assert.Single(colLevels).ESCName);
 
+            Common.gZENNETRA_URl = Unreachable;
+            await Click(oEscalation, "Send Email");
+            await Alert("Something went wrong, Try again.");
             await Answering("{\"Value\":0,\"Message\":\"The escalation mail could not be sent.\"}");
             await Click(oEscalation, "Send Email");
             await Alert("The escalation mail could not be sent.");
