@@ -45,6 +45,7 @@ namespace GallaTix
            
               
                 var colContractDets = await oPullService.getContractDetailsInPageLoad(Common.UserId);
+                if (colContractDets != null)
                 foreach (ContractDetails objContractDetails in colContractDets)
                 {
                   

@@ -101,7 +101,7 @@ namespace GallaTix
                 await DisplayAlert(Common.sApplicationName, "Please Select Rating.", "OK"); return;
             }            
             EvaluateServiceDetails oEvaluateServiceDetail = new EvaluateServiceDetails();
-            oEvaluateServiceDetail.EvalateServiceId = oEvaluationServiceId.EvalateServiceId;
+            oEvaluateServiceDetail.EvalateServiceId = oEvaluationServiceId?.EvalateServiceId;
             oEvaluateServiceDetail.Answer = Rating;
             oEvaluateServiceDetail.HDId = SjobId;
             oEvaluateServiceDetail.CreatedBy = Common.UserId;

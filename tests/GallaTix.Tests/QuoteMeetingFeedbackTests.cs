@@ -53,6 +53,13 @@ namespace GallaTix.Tests
         public async Task New_quote_request_checks_each_field_and_is_stored_as_new()
         {
             var oQuotes = await OpenQuotes();
+            Common.gZENNETRA_URl = Unreachable;
+            await Tap(oQuotes, "stacklayoutNew");
+            await PageShown<frmCustomerNewQuoteRequest>();
+            Assert.False(await Crashed());
+            await Do(() => oQuotes.Navigation.PopAsync());
+
+            Common.gZENNETRA_URl = sBackEnd;
             await Tap(oQuotes, "stacklayoutNew");
             var oRequest = await PageShown<frmCustomerNewQuoteRequest>();
             const string sIncomplete = "Your request cannot be processed at this time. Please complete the required information.";
