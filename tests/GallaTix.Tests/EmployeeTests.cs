@@ -79,13 +79,11 @@ namespace GallaTix.Tests
             Assert.Equal(LayoutOptions.EndAndExpand, oRequest.FindByName<Label>("labelBuilding").HorizontalOptions);
             Assert.Equal(new[] { "HRC" }, await Items(oRequest, "pickerContract", 1));
 
-            await Choose(oRequest, "pickerbuilding", "HQ - Head Office");
-            await Choose(oRequest, "pickerLocation", "Ground - West-HR Desk");
             await Choose(oRequest, "pickerbuilding", "SH - Staff Housing");
-            await Until(() => oRequest.FindByName<Picker>("pickerLocation").Items.Contains("Block A - Wing 1-Room 5"));
-            Assert.False(Printed("No Network!"));
+            await Choose(oRequest, "pickerLocation", "Block A - Wing 1-Room 5");
             await Choose(oRequest, "pickerbuilding", "HQ - Head Office");
             await Choose(oRequest, "pickerLocation", "Ground - West-HR Desk");
+            Assert.False(Printed("No Network!"));
             await Choose(oRequest, "pickerCategory", "HR Documents");
             Assert.Equal(new[] { "Others", "Salary certificate" }, await Items(oRequest, "pickerProblem", 2));
             await Choose(oRequest, "pickerProblem", "Salary certificate");
